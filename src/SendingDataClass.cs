@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using S61.Cmd;
 using S61.MainTab;
 using keyASCII = S61.SettingUI.keyASCII;
+using DeciveClass = S61.Cmd.DeciveClass;
 using DataGrid = System.Windows.Controls.DataGrid;
 
 namespace S61

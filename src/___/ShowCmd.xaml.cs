@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
-using Util.Controls;
 using System.Windows.Interop;
 using S61.Cmd;
 using System.Linq;
