@@ -38,8 +38,8 @@ namespace S61.MainTab
         }
 
         /// <summary>
-        /// The Tag set on each button in the XAML picks the dialog. Tag 7 matches no case and opens
-        /// nothing. Each dialog is modal and centred on the main window.
+        /// The Tag set on each button in the XAML picks the dialog. Each dialog is modal and
+        /// centred on the main window.
         /// </summary>
         private void BigIconButton_MouseLeftButtonUp_1(object sender, MouseButtonEventArgs e)
         {
@@ -89,6 +89,13 @@ namespace S61.MainTab
                     mj.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
                     mj.Owner = System.Windows.Application.Current.MainWindow;
                     mj.ShowDialog();
+                    break;
+
+                case 7:
+                    SilenceHeightSetting sh = new SilenceHeightSetting();
+                    sh.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
+                    sh.Owner = System.Windows.Application.Current.MainWindow;
+                    sh.ShowDialog();
                     break;
 
                 default:

@@ -45,6 +45,12 @@ namespace S61.MainTab
 
         private void imageButton2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            // Opens the help file with the program Windows associates with PDF files.
+            string file = GetHelpFile(HelpPdf);
+            if (file != string.Empty)
+            {
+                Process.Start(file);
+            }
         }
         /// <summary>
         /// The user folder wins over the default one; when the file is in neither, an empty string
