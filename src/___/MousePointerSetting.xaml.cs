@@ -85,7 +85,9 @@ namespace S61.子界面
             int aT = 0;
             // This read comes after the checkbox was set above. Through Window_Loaded a nonzero
             // result can check the box but never uncheck it.
-            FileIO.SystemParametersInfo(3, 0, ref MousePointaccuracy, 0);
+            // SPI_GETMOUSE fills three ints; the third is the precision flag.
+            FileIO.SystemParametersInfo(3, 0, MouseAcc, 0);
+            MousePointaccuracy = MouseAcc[2];
         }
         private void btnClose_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
