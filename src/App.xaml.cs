@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace S61
+{
+    /// <summary>
+    /// Starts MainWindow (StartupUri in App.xaml).
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
