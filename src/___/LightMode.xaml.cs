@@ -480,6 +480,8 @@ namespace S61.子界面
             labloopColor.Text = MyXml.liCurrentLan[155];
             TxtBaseColor.Text = MyXml.liCurrentLan[73];
             Color5ModeName.Text = MyXml.liCurrentLan[154];
+            btnSave.Text = MyXml.liCurrentLan[109];
+            btnReset.Text = MyXml.liCurrentLan[113];
             // Only Korean changes the font family and sets item font size to 11. Other languages
             // leave the fonts as they are.
             switch (MyXml.CurrentLan)

@@ -33,6 +33,8 @@ namespace S61.子界面
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            btnOK.Text = MyXml.liCurrentLan[48];
+            btnCancel.Text = MyXml.liCurrentLan[49];
         }
 
         /// <summary>
