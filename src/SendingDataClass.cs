@@ -30,11 +30,11 @@ namespace S61
         public static ArrayList OneMacroDataList = new ArrayList();
         /// <summary>
         /// Uploads the macro of every key whose MacroRelationByte entry is nonzero, then sends
-        /// operation 0x12 and the full key table. Slot numbers continue from KeyIndex's value on
-        /// entry, since this overload does not set it.
+        /// operation 0x12 and the full key table. KeyIndex is recounted from 0.
         /// </summary>
         public static void SendKeyData()
         {
+            KeyIndex = 0;
             int i = 0;
             byte[] Applydata;
             for (; i != MainWindow.MainProfileEntity.MacroRelationByte.Length; i++)

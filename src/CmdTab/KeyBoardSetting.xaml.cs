@@ -9,8 +9,9 @@ using S61.子界面;
 namespace S61.CmdTab
 {
     /// <summary>
-    /// ShowCmd's keyboard tab: captures modifiers and up to two keys pressed while its box has
-    /// the focus. KeyID holds the modifier bits in HID order, Byte1 and Byte2 the HID usages.
+    /// ShowCmd's keyboard tab: captures up to three keys pressed while its box has the focus.
+    /// KeyID, Byte1 and Byte2 hold their HID usages in the order pressed, modifiers included
+    /// (0xE0 to 0xE7), e.g. Ctrl+C gives 0xE0, 0x06, 0.
     /// </summary>
     public partial class KeyBoardSetting : UserControl
     {
@@ -30,34 +31,16 @@ namespace S61.CmdTab
         }
 
         /// <summary>
-        /// Shows a stored combination: modifier bits and two HID usages (0 for none).
+        /// Shows a stored combination: three HID usages (0 for none).
         /// </summary>
         public void BindKeyBoard(byte modifier, byte key1, byte key2)
         {
+            ShowCmd.FunactionID = 56;
             KeyID = modifier;
             Byte1 = key1;
             Byte2 = key2;
             downKeys.Clear();
             ShowKeys();
-        }
-
-        /// <summary>
-        /// The modifier bit of a Ctrl, Shift, Alt or Windows key, or 0 for any other key.
-        /// </summary>
-        private static byte ModifierBit(Key key)
-        {
-            switch (key)
-            {
-                case Key.LeftCtrl: return 0x01;
-                case Key.LeftShift: return 0x02;
-                case Key.LeftAlt: return 0x04;
-                case Key.LWin: return 0x08;
-                case Key.RightCtrl: return 0x10;
-                case Key.RightShift: return 0x20;
-                case Key.RightAlt: return 0x40;
-                case Key.RWin: return 0x80;
-                default: return 0;
-            }
         }
 
         /// <summary>
@@ -81,9 +64,8 @@ namespace S61.CmdTab
             {
                 return;
             }
-            byte bit = ModifierBit(key);
-            byte usage = bit == 0 ? keyASCII.ToIndex((byte)KeyInterop.VirtualKeyFromKey(key)) : (byte)0;
-            if (bit == 0 && usage == 0)
+            byte usage = keyASCII.ToIndex((byte)KeyInterop.VirtualKeyFromKey(key));
+            if (usage == 0)
             {
                 // A key the mouse cannot send is left out of the combination.
                 return;
@@ -95,13 +77,13 @@ namespace S61.CmdTab
                 Byte2 = 0;
             }
             downKeys.Add(key);
-            if (bit != 0)
-            {
-                KeyID |= bit;
-            }
-            else if (usage == Byte1 || usage == Byte2)
+            if (usage == KeyID || usage == Byte1 || usage == Byte2)
             {
                 return;
+            }
+            else if (KeyID == 0)
+            {
+                KeyID = usage;
             }
             else if (Byte1 == 0)
             {
@@ -113,7 +95,7 @@ namespace S61.CmdTab
             }
             else
             {
-                // Keys past the second are not taken.
+                // Keys past the third are not taken.
                 return;
             }
             ShowCmd.FunactionID = 56;
@@ -133,20 +115,12 @@ namespace S61.CmdTab
         }
 
         /// <summary>
-        /// Writes the combination as text, e.g. "LCtrl + LShift + A".
+        /// Writes the combination as text, e.g. "LControlKey + LShiftKey + A".
         /// </summary>
         private void ShowKeys()
         {
-            string[] names = { "LCtrl", "LShift", "LAlt", "LWin", "RCtrl", "RShift", "RAlt", "RWin" };
             List<string> parts = new List<string>();
-            for (int i = 0; i < 8; i++)
-            {
-                if ((KeyID & (1 << i)) != 0)
-                {
-                    parts.Add(names[i]);
-                }
-            }
-            foreach (byte usage in new byte[] { Byte1, Byte2 })
+            foreach (byte usage in new byte[] { KeyID, Byte1, Byte2 })
             {
                 int vk = ConvertKey.Dekey(usage);
                 if (usage != 0 && vk != 0)

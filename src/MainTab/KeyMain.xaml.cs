@@ -270,7 +270,7 @@ namespace S61.MainTab
                             // Keys 8 and 9 also refresh UsingByte. FunctionID is set first because
                             // the code and name are read at that index.
                             MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID = 41;
-                            MainWindow.MainProfileEntity.Key_List[keyindex].UsingByte = FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID].code;
+                            MainWindow.MainProfileEntity.Key_List[keyindex].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID].code.Clone();
                             MainWindow.MainProfileEntity.Key_List[keyindex].KeyText = FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID].Name;
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
@@ -287,7 +287,7 @@ namespace S61.MainTab
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.默认功能)
                         {
                             MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID = 42;
-                            MainWindow.MainProfileEntity.Key_List[keyindex].UsingByte = FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID].code;
+                            MainWindow.MainProfileEntity.Key_List[keyindex].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID].code.Clone();
                             MainWindow.MainProfileEntity.Key_List[keyindex].KeyText = FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[keyindex].FunctionID].Name;
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
@@ -418,7 +418,7 @@ namespace S61.MainTab
                         // FunctionID must be set above before these reads, because UsingByte and
                         // KeyText both come from FunctionNameListMouse at that index. For example,
                         // index 3 gets FunctionID 8, then the code and name stored at entry 8.
-                        MainWindow.MainProfileEntity.Key_List[j].UsingByte = FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[j].FunctionID].code;
+                        MainWindow.MainProfileEntity.Key_List[j].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[j].FunctionID].code.Clone();
                         MainWindow.MainProfileEntity.Key_List[j].KeyText = FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[j].FunctionID].Name;
                         // The type is set to 鼠标功能 before ShowKeyFunactionName runs. That call then
                         // takes the non-macro branch and shows the list name for the new

@@ -410,9 +410,8 @@ namespace S61.子界面
             }
             else
             {
-                // This assigns the table's array itself. The key and the table entry then share
-                // one array, and a write to either shows in both.
-                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte = FunctionClass.FunctionNameListMouse[FunactionID].code;
+                // A copy, so the key never shares its bytes with the table entry.
+                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[FunactionID].code.Clone();
             }
 
             MainWindow.MainProfileEntity.Key_List[SelectKeyindex].KeyText = FunctionClass.FunctionNameListMouse[FunactionID].Name;
