@@ -1258,7 +1258,6 @@ namespace S61.MainTab
                     switch (MyMouseDecive._DeciveType)
                     {
                         case DeciveType.NoDecive:
-                            break;
                         case DeciveType.MG635U:
                             temp.Add(MacroLayers[i]);
                             break;
@@ -1816,12 +1815,12 @@ namespace S61.MainTab
         }
 
         /// <summary>
-        /// Only double-clicks that land on a Grid start a rename. Recording is stopped before the
-        /// dialog opens.
+        /// Only double-clicks that land on one of the list's items start a rename. Recording is
+        /// stopped before the dialog opens.
         /// </summary>
         private void MyMacroNameList_PreviewMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            if (e.Device.Target is Grid && !IsEditMacroName)
+            if (ItemsControl.ContainerFromElement(MyMacroNameList, e.OriginalSource as DependencyObject) != null && !IsEditMacroName)
             {
                 TempMacroName = MyMacroNameList.SelectedItem as Macro;
                 if(TempMacroName!=null)
