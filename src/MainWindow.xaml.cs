@@ -96,7 +96,7 @@ namespace S61
         /// <summary>
         /// Reads the profile and its macros from the database. What was never saved gets the
         /// defaults: each key its 默认功能 (set by KeyMain.ShowKeyFunactionName, with the bytes of
-        /// that function) and the light of LightMode.ResetLight.
+        /// that function), the wheel Windows' current setting and the light of LightMode.ResetLight.
         /// </summary>
         private void LoadProfile()
         {
@@ -131,6 +131,14 @@ namespace S61
             if (parameter != null)
             {
                 MainProfileEntity.MouseParameterEntity = parameter;
+            }
+            else
+            {
+                // -1 is Windows' page scrolling, kept as RollerPage 1 with 3 lines.
+                int lines = 3;
+                Common.FileIO.SystemParametersInfo(RollerSetting.SPI_GETWHEELSCROLLLINES, 0, ref lines, 0);
+                MainProfileEntity.MouseParameterEntity.RollerPage = (lines == -1) ? 1 : 0;
+                MainProfileEntity.MouseParameterEntity.Roller = (lines == -1) ? 3 : lines;
             }
 
             LightCommon light = KBSQLManage.FindLightData(IsUsingProfileID);
