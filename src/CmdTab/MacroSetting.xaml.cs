@@ -33,14 +33,16 @@ namespace S61.CmdTab
 
         }
         /// <summary>
-        /// Builds one button per saved macro; each button's Tag holds the macro ID that Bind,
-        /// GetMacroIDByte and the release handler read back.
+        /// Builds one button per saved macro, in place of any built before; each button's Tag holds
+        /// the macro ID that Bind, GetMacroIDByte and the release handler read back.
         /// </summary>
         public void LoadMacroName()
         {
             ListIcon.Clear();
+            ShowPanel.Children.Clear();
             if (MainTab.MacroMain.MarcoNamesList.Count > 0)
             {
+                show.Visibility = System.Windows.Visibility.Visible;
                 foreach (Cmd.Macro item in MainTab.MacroMain.MarcoNamesList)
                 {
                     // Entries flagged as new macros get no button.

@@ -898,6 +898,7 @@ namespace S61.MainTab
             btnInsert.StartButton = false;
             btnStop.StartButton = true;
 
+            btnStart.IsEnable = true;
             btnInsert.IsEnable = true;
             btnDel.IsEnable = true;
             btnItemUp.IsEnable = true;
@@ -1075,6 +1076,7 @@ namespace S61.MainTab
             btnStop.StartButton = false;
             btnClear.IsEnable = false;
             Is_InsertMacro = true;
+            TempLayerItem = null;
             comDelay.IsEnabled = false;
             ComDelayTime = Convert.ToInt16(comDelay.Text.Substring(0, comDelay.Text.Length - 2));
             _keyboardHook.InstallHook(OnKeyPress);
@@ -1153,29 +1155,12 @@ namespace S61.MainTab
                     }
                     Macro m = MyMacroNameList.SelectedItem as Macro;
                     ObservableCollection<LayerItem> temp = new ObservableCollection<LayerItem>();
-                    int k = 0;
-                    LayerItem tempLayerItem = null;
                     for (int i = 0; i < MacroLayers.Count; i++)
                     {
-                        tempLayerItem = null;
                         switch (MyMouseDecive._DeciveType)
                         {
                             case DeciveType.NoDecive:
-                                tempLayerItem = MacroLayers[i];
-                                if (!(tempLayerItem.EventType == k))
-                                {
-                                    k = tempLayerItem.EventType;
-                                    temp.Add(MacroLayers[i]);
-                                }
-                                break;
                             case DeciveType.MG635U:
-                                tempLayerItem = MacroLayers[i];
-                                if (!(tempLayerItem.EventType == k))
-                                {
-                                    k = tempLayerItem.EventType;
-                                    temp.Add(MacroLayers[i]);
-                                }
-                                break;
                             case DeciveType.MG635U_A:
                                 temp.Add(MacroLayers[i]);
                                 break;
@@ -1269,8 +1254,10 @@ namespace S61.MainTab
                 }
                 m.MacroItemData = new MacroDatas();
                 m.MacroItemData.MacroLayers = temp;
-                // textBoxRP only accepts digit keys (see textBoxRP_PreviewKeyDown).
-                m.RepeateTime = Convert.ToInt32(textBoxRP.Text);
+                // textBoxRP only accepts digit keys (see textBoxRP_PreviewKeyDown); an empty box
+                // keeps the macro's own count.
+                int repeat;
+                if (int.TryParse(textBoxRP.Text, out repeat)) m.RepeateTime = repeat;
                 
                 MacroManageType _MacroManageType=MacroManageType.MacroNameData;
                 // New macros are inserted and existing ones updated; only existing ones call
@@ -1562,9 +1549,11 @@ namespace S61.MainTab
                 // Walks a flat list of device record bytes. Each record starts with a type byte,
                 // and the index jumps by that record's length. Key and button records (2 to 5) are
                 // 5 bytes, a position (6) is 8, wheel records (8, 9) are 4, and any other byte
-                // moves on by 1.
+                // moves on by 1. A byte that starts no record, or a button record with an unknown
+                // button, adds no step.
                 for (int i = 0; i < myMouseMacroData.Count; i = i + 0)
                 {
+                    l = null;
                     int nn = Convert.ToInt16(myMouseMacroData[i]);
                     switch (nn)
                     {
@@ -1705,6 +1694,7 @@ namespace S61.MainTab
                         #endregion
                         #region Position
                         case 0x06:
+                            indexNum += 1;
                             byte h = 0x00;
                             // Position layout: X low/high at +1/+2, Y low/high at +3/+4, delay
                             // high/low at +6/+7. The byte at +5 is not read.
@@ -1782,6 +1772,10 @@ namespace S61.MainTab
                         default:
                             i = i + 1;
                             break;
+                    }
+                    if (l == null)
+                    {
+                        continue;
                     }
                     // A zero delay counts as not seen yet. Once a nonzero delay is held, any later
                     // delay that differs sets bol, which switches on measured delays. If all

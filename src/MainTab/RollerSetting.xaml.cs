@@ -77,6 +77,12 @@ namespace S61.MainTab
             else
             {
                 Common.FileIO.SystemParametersInfo(SPI_GETWHEELSCROLLLINES, 0, ref WheelSpeed, 0);
+                // -1 is Windows' page scrolling, kept as the page box with 3 lines.
+                if (WheelSpeed < 0)
+                {
+                    WheelPage = 1;
+                    WheelSpeed = 3;
+                }
             }
 
             MainWindow.MainProfileEntity.MouseParameterEntity.Roller = WheelSpeed;

@@ -60,10 +60,17 @@ namespace S61.子界面
         private void txtDelay_PreviewKeyUp(object sender, KeyEventArgs e)
         {
             // Runs after every key release. It clamps the delay to 1..65535, and an empty box
-            // becomes 1.
+            // becomes 1. Digits past Int32's range clamp to 65535 too.
             if (txtDelay.Text.Length > 0)
             {
-                if (Convert.ToInt32(txtDelay.Text) > 65535) txtDelay.Text = "65535";//Unit16.max=65535=2^16-1
+                try
+                {
+                    if (Convert.ToInt32(txtDelay.Text) > 65535) txtDelay.Text = "65535";//Unit16.max=65535=2^16-1
+                }
+                catch (OverflowException)
+                {
+                    txtDelay.Text = "65535";
+                }
 
                 if (Convert.ToInt32(txtDelay.Text) < 1) txtDelay.Text = "1";
             }
@@ -126,13 +133,8 @@ namespace S61.子界面
             }
             catch (Exception ex)
             {
-                // If any parse fails, the step falls back to 10,10 with 10 ms and is still
-                // confirmed.
-                mPointX = 10;
-                mPointY = 10;
-                mDelay = 10;
-                PointText = "坐标 , X:" + mPointX + " , Y:" + mPointY;
-                this.DialogResult = true;
+                // A value that does not parse is rejected like the cases above.
+                return;
             }
             this.Close();
         }

@@ -16,7 +16,7 @@ namespace S61.子界面
     {
         /// <summary>
         /// Static, so the value carries over between dialog instances. Apply saves nothing unless
-        /// it is true, and a tab click or binding a macro key resets it to false.
+        /// it is true, and a tab click or binding a key resets it to false.
         /// </summary>
         public static bool IsSelectFunction=false;
         public delegate void CloseFromEvent();
@@ -197,7 +197,7 @@ namespace S61.子界面
         /// </summary>
         public void Bind(int Keyindex)
         {
-
+            IsSelectFunction = false;
             btnMacro.LoadMacroName();
             KeyIndex = Keyindex;
             switch (MainWindow.MainProfileEntity.Key_List[Keyindex - 1]._commonType)
@@ -289,13 +289,13 @@ namespace S61.子界面
                             if (btnMacro.SelecMacroticon != null && btnMacro.SelecMacroticon.Tag != null)
                             {
                                
-                                // Counts keys that hold a macro, meaning nonzero entries. With
-                                // five in use one more is allowed; at six the assignment is
-                                // refused.
+                                // Counts the other keys that hold a macro, meaning nonzero
+                                // entries. With five in use one more is allowed; at six the
+                                // assignment is refused.
                                 int UsingCount = 0;
                                 for (int i = 0; i < MainWindow.MainProfileEntity.MacroRelationByte.Length; i++)
                                 {
-                                    if (MainWindow.MainProfileEntity.MacroRelationByte[i] > 0)
+                                    if (MainWindow.MainProfileEntity.MacroRelationByte[i] > 0 && i != SelectKeyMacroindex - 1)
                                     {
                                         UsingCount++;
                                     }
