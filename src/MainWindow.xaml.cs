@@ -49,10 +49,10 @@ namespace S61
             SetLanguage();
             for (int i = 0; i < MainProfileEntity.Key_List.Count; i++)
             {
-                cmdMain.keyMain.ShowKeyFunactionName(i);
+                cmdMain.keyMain.ShowKeyFunctionName(i);
             }
-            macroMain.DeleteAndSendDefault_Event += cmdMain.keyMain.DeleteMacroSendDefultToMouse;
-            macroMain.ChangeMacroName_Event += cmdMain.keyMain.ChangUsingMacroName;
+            macroMain.DeleteAndSendDefault_Event += cmdMain.keyMain.DeleteMacroSendDefaultToMouse;
+            macroMain.ChangeMacroName_Event += cmdMain.keyMain.ChangeUsingMacroName;
             cmdMain.MyMain_KeySetting_event(new DriverEntity());
         }
 
@@ -95,16 +95,16 @@ namespace S61
 
         /// <summary>
         /// Reads the profile and its macros from the database. What was never saved gets the
-        /// defaults: each key its 默认功能 (set by KeyMain.ShowKeyFunactionName, with the bytes of
+        /// defaults: each key its 默认功能 (set by KeyMain.ShowKeyFunctionName, with the bytes of
         /// that function), the wheel Windows' current setting and the light of LightMode.ResetLight.
         /// </summary>
         private void LoadProfile()
         {
             MainProfileEntity = new MouseProfileEntity();
-            MacroMain.MarcoNamesList.Clear();
+            MacroMain.MacroNamesList.Clear();
             foreach (Macro macro in KBSQLManage.FindMacroList(IsUsingProfileID))
             {
-                MacroMain.MarcoNamesList.Add(macro);
+                MacroMain.MacroNamesList.Add(macro);
             }
 
             byte[] relation = KBSQLManage.FindMacroRelation(IsUsingProfileID);
@@ -122,7 +122,7 @@ namespace S61
             {
                 for (int i = 0; i < MainProfileEntity.Key_List.Count; i++)
                 {
-                    cmdMain.keyMain.ShowKeyFunactionName(i);
+                    cmdMain.keyMain.ShowKeyFunctionName(i);
                     MainProfileEntity.Key_List[i].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[MainProfileEntity.Key_List[i].FunctionID].code.Clone();
                 }
             }
@@ -145,7 +145,7 @@ namespace S61
             if (light != null)
             {
                 MainProfileEntity.Lightentity = light;
-                cmdMain.ConfigMain.lightMode.GetSevenColorInProflie();
+                cmdMain.ConfigMain.lightMode.GetSevenColorInProfile();
                 cmdMain.ConfigMain.lightMode.Bind();
             }
             else
@@ -180,10 +180,10 @@ namespace S61
         {
             MacroTab.Header = MyXml.liCurrentLan[15];
             cmdMain.keyMain.SetLanAndImage();
-            cmdMain.ConfigMain.lightMode.SetLanAndTmage();
-            cmdMain.ConfigMain.advancedMain.SetLanAndTmage();
-            macroMain.SetLanAndTmage();
-            helpMain.SetLanAndTmage();
+            cmdMain.ConfigMain.lightMode.SetLanAndImage();
+            cmdMain.ConfigMain.advancedMain.SetLanAndImage();
+            macroMain.SetLanAndImage();
+            helpMain.SetLanAndImage();
         }
     }
 }

@@ -249,7 +249,7 @@ namespace S61
 
             MainWindow.MyHID.SendToDevice64(_buff, 0);
         }
-        public static void SendDeleMacroKeyData(ArrayList DeleteKeyList)
+        public static void SendDeleteMacroKeyData(ArrayList DeleteKeyList)
         {
             int i = 0;
             for (; i < DeleteKeyList.Count; i++)
@@ -261,7 +261,7 @@ namespace S61
         /// <summary>
         /// Uploads one macro to the slot given by the current KeyIndex, so KeyIndex must be set
         /// before the call. A macro with the ID from MacroRelationByte must exist in
-        /// MarcoNamesList, because a null result fails inside MacroItemToBuff.
+        /// MacroNamesList, because a null result fails inside MacroItemToBuff.
         /// </summary>
         public static void SendUsingMacro(int keymacroIndex)
         {
@@ -272,7 +272,7 @@ namespace S61
             byte[] _buff;
             int _ID = (MainWindow.MainProfileEntity.MacroRelationByte[keymacroIndex]);
             MacroBuffer = new byte[512];
-            _currentMacro = MainTab.MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == _ID);
+            _currentMacro = MainTab.MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == _ID);
             MacroBuffer = MacroItemToBuff(_currentMacro);
             _buff = new byte[9];
             // Operation 0x13 announces the slot, and the macro block follows as 16 data reports.
@@ -314,27 +314,27 @@ namespace S61
             int j = 0;
 
 
-            foreach (LayerItem eveDataT in Macro.MacroItemData.MacroLayers)
+            foreach (LayerItem layer in Macro.MacroItemData.MacroLayers)
             {
                 j++;
                 int KeyValue = 0;
                 int KeyType = 0;
-                int _Delay = eveDataT.Delay;
+                int _Delay = layer.Delay;
                 // The clamp writes back into the layer item, so the stored macro's delay becomes
                 // at least 10. The long form below uses _Delay, the value read before clamping.
-                if (!(eveDataT.Delay > 10)) eveDataT.Delay = 10;
+                if (!(layer.Delay > 10)) layer.Delay = 10;
                 // Event types other than 2, 3, 4, 5, 8, 9 and 10 add no bytes. Types 2 and 3
                 // translate KeyValue through keyASCII.ToIndex, and the others send it as is.
-                switch (eveDataT.EventType)
+                switch (layer.EventType)
                 {
                     case 2:
-                        KeyValue = keyASCII.ToIndex((Byte)eveDataT.KeyValue);
+                        KeyValue = keyASCII.ToIndex((Byte)layer.KeyValue);
                         // Delays up to 254 use the short form: one byte of Delay / 2 (at most
                         // 127), then the key byte. Longer delays send type 1 or 129, the key byte
-                        // and four time bytes from ChangLongDelayTime.
+                        // and four time bytes from ChangeLongDelayTime.
                         if (!(_Delay > 254))
                         {
-                            KeyType = (Byte)(eveDataT.Delay / 2);
+                            KeyType = (Byte)(layer.Delay / 2);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
 
@@ -342,7 +342,7 @@ namespace S61
                         else
                         {
                             KeyType = 1;
-                            byte[] _timebyte = ChangLongDelayTime(_Delay);
+                            byte[] _timebyte = ChangeLongDelayTime(_Delay);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             OneMacroDataList.Add(_timebyte[0]);
@@ -352,12 +352,12 @@ namespace S61
                         }
                         break;
                     case 3:
-                        KeyValue = keyASCII.ToIndex((Byte)eveDataT.KeyValue);
+                        KeyValue = keyASCII.ToIndex((Byte)layer.KeyValue);
                         if (!(_Delay > 254))
                         {
                             // Bit 7 marks types 3 and 5: delay 100 gives 50 = 0x32, sent as 0xB2.
                             // The long form uses 129 = 0x81.
-                            KeyType = (Byte)((eveDataT.Delay / 2) | 0x80);
+                            KeyType = (Byte)((layer.Delay / 2) | 0x80);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
 
@@ -366,7 +366,7 @@ namespace S61
                         else
                         {
                             KeyType = 129;
-                            byte[] _timebyte = ChangLongDelayTime(_Delay);
+                            byte[] _timebyte = ChangeLongDelayTime(_Delay);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             OneMacroDataList.Add(_timebyte[0]);
@@ -376,10 +376,10 @@ namespace S61
                         }
                         break;
                     case 4:
-                        KeyValue = eveDataT.KeyValue;
+                        KeyValue = layer.KeyValue;
                         if (!(_Delay > 254))
                         {
-                            KeyType = (Byte)(eveDataT.Delay / 2);
+                            KeyType = (Byte)(layer.Delay / 2);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
 
@@ -388,7 +388,7 @@ namespace S61
                         else
                         {
                             KeyType = 1;
-                            byte[] _timebyte = ChangLongDelayTime(_Delay);
+                            byte[] _timebyte = ChangeLongDelayTime(_Delay);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             OneMacroDataList.Add(_timebyte[0]);
@@ -398,10 +398,10 @@ namespace S61
                         }
                         break;
                     case 5:
-                        KeyValue = eveDataT.KeyValue;
+                        KeyValue = layer.KeyValue;
                         if (!(_Delay > 254))
                         {
-                            KeyType = (Byte)((eveDataT.Delay / 2) | 0x80);
+                            KeyType = (Byte)((layer.Delay / 2) | 0x80);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
 
@@ -410,7 +410,7 @@ namespace S61
                         else
                         {
                             KeyType = 129;
-                            byte[] _timebyte = ChangLongDelayTime(_Delay);
+                            byte[] _timebyte = ChangeLongDelayTime(_Delay);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             OneMacroDataList.Add(_timebyte[0]);
@@ -420,10 +420,10 @@ namespace S61
                         }
                         break;
                     case 8:
-                        KeyValue = eveDataT.KeyValue;
+                        KeyValue = layer.KeyValue;
                         if (!(_Delay > 254))
                         {
-                            KeyType = (Byte)(eveDataT.Delay / 2);
+                            KeyType = (Byte)(layer.Delay / 2);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
 
@@ -432,7 +432,7 @@ namespace S61
                         else
                         {
                             KeyType = 1;
-                            byte[] _timebyte = ChangLongDelayTime(_Delay);
+                            byte[] _timebyte = ChangeLongDelayTime(_Delay);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             OneMacroDataList.Add(_timebyte[0]);
@@ -442,12 +442,12 @@ namespace S61
                         }
                         break;
                     case 9:
-                        KeyValue = eveDataT.KeyValue;
+                        KeyValue = layer.KeyValue;
                         if (!(_Delay > 254))
                         {
                             // The cast applies before the division. The result matches the other
                             // cases because Delay is at most 254 here.
-                            KeyType = (Byte)eveDataT.Delay / 2;
+                            KeyType = (Byte)layer.Delay / 2;
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
 
@@ -455,7 +455,7 @@ namespace S61
                         else
                         {
                             KeyType = 1;
-                            byte[] _timebyte = ChangLongDelayTime(_Delay);
+                            byte[] _timebyte = ChangeLongDelayTime(_Delay);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             OneMacroDataList.Add(_timebyte[0]);
@@ -466,31 +466,31 @@ namespace S61
                         break;
                     case 10:
                         KeyValue = 0xff;
-                        int x = Convert.ToInt32(eveDataT.PointX);
-                        int X_Y = Convert.ToInt32(eveDataT.PointY);
+                        int x = Convert.ToInt32(layer.PointX);
+                        int y = Convert.ToInt32(layer.PointY);
                         if (!(_Delay > 254))
                         {
-                            KeyType = (Byte)eveDataT.Delay / 2;
+                            KeyType = (Byte)layer.Delay / 2;
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             // X and Y go out as 16-bit big-endian pairs. A negative value keeps
                             // its two's complement low bytes, e.g. -5 → 0xFF, 0xFB.
                             OneMacroDataList.Add(x >> 8);
                             OneMacroDataList.Add(x);
-                            OneMacroDataList.Add(X_Y >> 8);
-                            OneMacroDataList.Add(X_Y);
+                            OneMacroDataList.Add(y >> 8);
+                            OneMacroDataList.Add(y);
 
                         }
                         else
                         {
                             KeyType = 1;
-                            byte[] _timebyte = ChangLongDelayTime(_Delay);
+                            byte[] _timebyte = ChangeLongDelayTime(_Delay);
                             OneMacroDataList.Add(KeyType);
                             OneMacroDataList.Add(KeyValue);
                             OneMacroDataList.Add(x >> 8);
                             OneMacroDataList.Add(x);
-                            OneMacroDataList.Add(X_Y >> 8);
-                            OneMacroDataList.Add(X_Y);
+                            OneMacroDataList.Add(y >> 8);
+                            OneMacroDataList.Add(y);
 
                             // In the long form the coordinates come before the four time bytes.
                             OneMacroDataList.Add(_timebyte[0]);
@@ -519,7 +519,7 @@ namespace S61
         /// Returns {0, 1 if the span exceeds 254 else 0, high byte, low byte} of _spantime / 2,
         /// e.g. 1000 → 500 = 0x01F4 → 00 01 01 F4. Spans above 131071 lose the bits past 16.
         /// </summary>
-        public static byte[] ChangLongDelayTime(int _spantime)
+        public static byte[] ChangeLongDelayTime(int _spantime)
         {
             byte[] _mytime = new byte[4];
             _mytime[0] = 0;
@@ -534,7 +534,7 @@ namespace S61
 
             return _mytime;
         }
-        public static void SetKeyboardDefult()
+        public static void SetKeyboardDefault()
         {
             byte[] _buff = new byte[9];
             _buff[0] = 0x00;
@@ -553,7 +553,7 @@ namespace S61
         /// <summary>
         /// Scales a 0..255 channel to 0..63 by integer division, e.g. 200 → 50.
         /// </summary>
-        public static byte ChangeColorTodate(byte _ColorValue)
+        public static byte ChangeColorToData(byte _ColorValue)
         {
             byte _changeValue = (byte)(_ColorValue / 4);
 

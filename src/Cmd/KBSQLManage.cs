@@ -303,9 +303,9 @@ namespace S61.Cmd
                     "@id", profileID, "@bytes", light.LightByte, "@bright", light.ColorBrightIndex, "@huxi", light.ColorHuXiIndex, "@loop", light.ColorLoopIndex,
                     "@mode", light.ColorMode, "@led", light.LEDNumber, "@lb", light.LightBright, "@ls", light.LightSpeed, "@onoff", light.LEDOnOff);
                 Execute(conn, "DELETE FROM LightColor WHERE ProfileID = @id", "@id", profileID);
-                for (int i = 0; i < light.CheckBokColorList.Count; i++)
+                for (int i = 0; i < light.CheckBoxColorList.Count; i++)
                 {
-                    Color c = light.CheckBokColorList[i];
+                    Color c = light.CheckBoxColorList[i];
                     Execute(conn, "INSERT INTO LightColor (ProfileID, ColorIndex, Argb) VALUES (@id, @i, @argb)",
                         "@id", profileID, "@i", i, "@argb", (c.A << 24) | (c.R << 16) | (c.G << 8) | c.B);
                 }
@@ -344,7 +344,7 @@ namespace S61.Cmd
                     while (r.Read())
                     {
                         int argb = Convert.ToInt32(r[0]);
-                        light.CheckBokColorList.Add(Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb));
+                        light.CheckBoxColorList.Add(Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb));
                     }
                 }
             }

@@ -10,7 +10,7 @@ namespace S61.Cmd
     public class LightCommon
     {
         public byte[] LightByte = new byte[33];
-        public ObservableCollection<Color> CheckBokColorList = new ObservableCollection<Color>();
+        public ObservableCollection<Color> CheckBoxColorList = new ObservableCollection<Color>();
         public int ColorBrightIndex;
         public int ColorHuXiIndex;
         public int ColorLoopIndex;

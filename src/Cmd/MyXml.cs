@@ -137,7 +137,7 @@ namespace S61.Cmd
             {
                 return false;
             }
-            if (steps.Count == 0 || MacroMain.MarcoNamesList.Count >= 100)
+            if (steps.Count == 0 || MacroMain.MacroNamesList.Count >= 100)
             {
                 return false;
             }
@@ -147,9 +147,9 @@ namespace S61.Cmd
             {
                 MacroMain.MacroLayers.Add(step);
             }
-            // Shown before InportMacro: selecting the new macro there clears MacroLayers and
-            // reloads it from the macro, and MacroDataListBendXml needs the steps in place.
-            macroMain.MacroDataListBendXml();
+            // Shown before ImportMacro: selecting the new macro there clears MacroLayers and
+            // reloads it from the macro, and MacroDataListBindXml needs the steps in place.
+            macroMain.MacroDataListBindXml();
             Macro m = new Macro
             {
                 MacroName = name,
@@ -160,7 +160,7 @@ namespace S61.Cmd
                 RepeateTime = repeat,
                 DelayType = delayType
             };
-            macroMain.InportMacro(m);
+            macroMain.ImportMacro(m);
             return true;
         }
     }

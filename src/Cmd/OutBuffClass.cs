@@ -37,7 +37,7 @@ namespace S61.Cmd
         /// </summary>
         public int Number;
         /// <summary>
-        /// Picks the repeat count from MacroMain.MarcoNamesList; read back by the event handler.
+        /// Picks the repeat count from MacroMain.MacroNamesList; read back by the event handler.
         /// </summary>
         public int MacroID;
         public string MacroName;
@@ -49,12 +49,12 @@ namespace S61.Cmd
 
         /// <summary>
         /// Builds the 512-byte block from list's steps (its Items are LayerItems) with
-        /// SendingDataClass.MacroItemToBuff. The repeat count is that of the MarcoNamesList macro
+        /// SendingDataClass.MacroItemToBuff. The repeat count is that of the MacroNamesList macro
         /// with MacroID, or 1 when there is none.
         /// </summary>
         public void MacroItemToBuff(ListBox list)
         {
-            Macro listed = MacroMain.MarcoNamesList.FirstOrDefault(m => m.MacroID == MacroID);
+            Macro listed = MacroMain.MacroNamesList.FirstOrDefault(m => m.MacroID == MacroID);
             Macro macro = new Macro();
             macro.MacroID = MacroID;
             macro.RepeateTime = listed != null ? listed.RepeateTime : 1;

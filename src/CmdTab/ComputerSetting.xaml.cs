@@ -37,11 +37,11 @@ namespace S61.CmdTab
 
         public void Bind(int functionid)
         {
-            ShowCmd.FunactionID = functionid;
+            ShowCmd.FunctionID = functionid;
             ClearIsEnable();
             // Each Tag must parse as a short, and a null Tag throws. With no match, nothing is
-            // highlighted, yet FunactionID keeps the id.
-            global::ZHX.IconButton ib = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunactionID);
+            // highlighted, yet FunctionID keeps the id.
+            global::ZHX.IconButton ib = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunctionID);
             if (ib != null)
             {
                 ib.IsEnable = false;
@@ -57,7 +57,7 @@ namespace S61.CmdTab
             if (im != null)
             {
                 im.IsEnable = false;
-                ShowCmd.FunactionID = Convert.ToInt32(im.Tag);
+                ShowCmd.FunctionID = Convert.ToInt32(im.Tag);
             }
         }
 
@@ -75,7 +75,7 @@ namespace S61.CmdTab
             }
         }
 
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             // Fixed positions 32 to 37 need at least 38 language entries. Other buttons keep their
             // XAML captions.

@@ -37,11 +37,11 @@ namespace S61.CmdTab
 
         public void Bind(int functionid)
         {
-            ShowCmd.FunactionID = functionid;
+            ShowCmd.FunctionID = functionid;
             ClearIsEnable();
             // Find returns the first button whose Tag equals the id, so with duplicate tags the
             // list order, not the layout order, decides the highlight. A null Tag throws.
-            global::ZHX.IconButton ib = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunactionID);
+            global::ZHX.IconButton ib = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunctionID);
             if (ib != null)
             {
                 ib.IsEnable = false;
@@ -55,7 +55,7 @@ namespace S61.CmdTab
             ShowCmd.IsSelectFunction = true;
             global::ZHX.IconButton im = sender as global::ZHX.IconButton;
             // All buttons are reset first so only the sender stays highlighted. A sender that is
-            // not an IconButton leaves none highlighted and FunactionID unchanged.
+            // not an IconButton leaves none highlighted and FunctionID unchanged.
             foreach (global::ZHX.IconButton ib in ListIcon)
             {
                 ib.IsEnable = true;
@@ -63,7 +63,7 @@ namespace S61.CmdTab
 
             if (im != null)
             {
-                ShowCmd.FunactionID = Convert.ToInt32(im.Tag);
+                ShowCmd.FunctionID = Convert.ToInt32(im.Tag);
                 im.IsEnable = false;
             }
         }
@@ -87,7 +87,7 @@ namespace S61.CmdTab
         {
         }
 
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             foreach (global::ZHX.IconButton ib in ListIcon)
             {

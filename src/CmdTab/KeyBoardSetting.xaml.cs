@@ -35,7 +35,7 @@ namespace S61.CmdTab
         /// </summary>
         public void BindKeyBoard(byte modifier, byte key1, byte key2)
         {
-            ShowCmd.FunactionID = 56;
+            ShowCmd.FunctionID = 56;
             KeyID = modifier;
             Byte1 = key1;
             Byte2 = key2;
@@ -98,7 +98,7 @@ namespace S61.CmdTab
                 // Keys past the third are not taken.
                 return;
             }
-            ShowCmd.FunactionID = 56;
+            ShowCmd.FunctionID = 56;
             ShowCmd.IsSelectFunction = true;
             ShowKeys();
         }
@@ -125,7 +125,7 @@ namespace S61.CmdTab
                 int vk = ConvertKey.Dekey(usage);
                 if (usage != 0 && vk != 0)
                 {
-                    parts.Add(MacroMain.KeyConventKeyStr((System.Windows.Forms.Keys)vk));
+                    parts.Add(MacroMain.KeyConvertKeyStr((System.Windows.Forms.Keys)vk));
                 }
             }
             txtKey.Text = string.Join(" + ", parts);

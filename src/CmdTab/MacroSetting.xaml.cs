@@ -19,7 +19,7 @@ namespace S61.CmdTab
     {
         public int MacroID = 0;
         public List<SYRONOR.IconButton> ListIcon = new List<SYRONOR.IconButton>();
-        public SYRONOR.IconButton SelecMacroticon = new SYRONOR.IconButton();
+        public SYRONOR.IconButton SelectMacroIcon = new SYRONOR.IconButton();
         public MacroSetting()
         {
             InitializeComponent();
@@ -40,10 +40,10 @@ namespace S61.CmdTab
         {
             ListIcon.Clear();
             ShowPanel.Children.Clear();
-            if (MainTab.MacroMain.MarcoNamesList.Count > 0)
+            if (MainTab.MacroMain.MacroNamesList.Count > 0)
             {
                 show.Visibility = System.Windows.Visibility.Visible;
-                foreach (Cmd.Macro item in MainTab.MacroMain.MarcoNamesList)
+                foreach (Cmd.Macro item in MainTab.MacroMain.MacroNamesList)
                 {
                     // Entries flagged as new macros get no button.
                     if (!item.IsNewMacro)
@@ -80,10 +80,10 @@ namespace S61.CmdTab
             // to leave only one disabled.
             ClearIsEnable();
             // Find returns null when no button has this ID, and then nothing is marked.
-            SelecMacroticon = ListIcon.Find(var => System.Convert.ToInt16(var.Tag.ToString()) == functionid);
-            if (SelecMacroticon != null)
+            SelectMacroIcon = ListIcon.Find(var => System.Convert.ToInt16(var.Tag.ToString()) == functionid);
+            if (SelectMacroIcon != null)
             {
-                SelecMacroticon.IsEnable = false;
+                SelectMacroIcon.IsEnable = false;
             }
         }
 
@@ -95,14 +95,14 @@ namespace S61.CmdTab
             {
                 ChangeTypeEvent(KeyCommon.CommonType.键盘宏);
             }
-            SelecMacroticon = sender as SYRONOR.IconButton;
+            SelectMacroIcon = sender as SYRONOR.IconButton;
             ClearIsEnable();
-            SelecMacroticon.IsEnable = false;
-            if (SelecMacroticon != null)
+            SelectMacroIcon.IsEnable = false;
+            if (SelectMacroIcon != null)
             {
                 try
                 {
-                    int repeateTime = MainTab.MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == System.Convert.ToByte(SelecMacroticon.Tag)).RepeateTime;
+                    int repeateTime = MainTab.MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == System.Convert.ToByte(SelectMacroIcon.Tag)).RepeateTime;
                     CheckMode(repeateTime);
                 }
                 catch (Exception)
@@ -117,7 +117,7 @@ namespace S61.CmdTab
         public byte GetMacroIDByte()
         {
             // Convert.ToByte throws when the ID is outside 0 to 255.
-            byte FunctionCodeNum = System.Convert.ToByte(SelecMacroticon.Tag);
+            byte FunctionCodeNum = System.Convert.ToByte(SelectMacroIcon.Tag);
             return FunctionCodeNum;
         }
         private void bt_Left_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

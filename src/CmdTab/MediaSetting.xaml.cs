@@ -40,9 +40,9 @@ namespace S61.CmdTab
 
         public void Bind(int MyKey)
         {
-            ShowCmd.FunactionID = MyKey;
+            ShowCmd.FunctionID = MyKey;
             ClearIsEnable();
-            global::ZHX.IconButton ib = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunactionID);
+            global::ZHX.IconButton ib = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunctionID);
             if (ib != null) ib.IsEnable = false;
         }
 
@@ -56,7 +56,7 @@ namespace S61.CmdTab
             if (im != null)
             {
                 im.IsEnable = false;
-                ShowCmd.FunactionID = Convert.ToInt32(im.Tag);
+                ShowCmd.FunctionID = Convert.ToInt32(im.Tag);
             }
         }
 
@@ -75,7 +75,7 @@ namespace S61.CmdTab
             }
         }
 
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             foreach (global::ZHX.IconButton ib in ListIcon)
             {

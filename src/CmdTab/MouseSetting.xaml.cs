@@ -49,14 +49,14 @@ namespace S61.CmdTab
 
         /// <summary>
         /// Marks the key's current function. Opened on the key (fromTab false) it also makes that
-        /// function the dialog's FunactionID, as the other tabs' Bind do; a tab click leaves
-        /// FunactionID alone. A quick DPI key shows the DPI step its bytes hold.
+        /// function the dialog's FunctionID, as the other tabs' Bind do; a tab click leaves
+        /// FunctionID alone. A quick DPI key shows the DPI step its bytes hold.
         /// </summary>
         public void Bind(KeyCommon key, bool fromTab)
         {
             if (!fromTab)
             {
-                ShowCmd.FunactionID = key.FunctionID;
+                ShowCmd.FunctionID = key.FunctionID;
             }
             icon = null;
             ClearIsEnable();
@@ -129,10 +129,10 @@ namespace S61.CmdTab
             }
             ShowCmd.IsSelectFunction = true;
             ClearIsEnable();
-            ShowCmd.FunactionID = Convert.ToInt32(im.Tag);
+            ShowCmd.FunctionID = Convert.ToInt32(im.Tag);
             im.IsEnable = false;
             icon = im;
-            if (ShowCmd.FunactionID == QuickDpiID)
+            if (ShowCmd.FunctionID == QuickDpiID)
             {
                 DpiPanel.Visibility = Visibility.Visible;
                 if (comDpiLv.SelectedIndex < 0)
@@ -160,7 +160,7 @@ namespace S61.CmdTab
             if (comDpiLv.SelectedIndex >= 0 && DpiPanel.Visibility == Visibility.Visible)
             {
                 ShowCmd.IsSelectFunction = true;
-                ShowCmd.FunactionID = QuickDpiID;
+                ShowCmd.FunctionID = QuickDpiID;
                 ClearIsEnable();
                 bt_QuickDpi.IsEnable = false;
                 icon = bt_QuickDpi;
@@ -176,7 +176,7 @@ namespace S61.CmdTab
             }
         }
 
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             foreach (global::ZHX.IconButton ib in ListIcon)
             {

@@ -114,7 +114,7 @@ namespace S61.MainTab
         }
 
         // 切换界面语言
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             BtnDPI.Text = MyXml.liCurrentLan[107];
             btnRP.Text = MyXml.liCurrentLan[110];

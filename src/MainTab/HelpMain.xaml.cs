@@ -73,7 +73,7 @@ namespace S61.MainTab
             return FileName;
         }
         // 切换界面语言
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             Txt1.Text = MyXml.liCurrentLan[118];
             // This heading is fixed text and does not follow the selected language.

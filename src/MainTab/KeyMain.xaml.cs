@@ -98,10 +98,10 @@ namespace S61.MainTab
                 cmd = new ShowCmd(knbtn);
                 // The handler is attached before ShowDialog, which blocks until the dialog closes.
                 // Name updates raised by the dialog therefore reach this panel while it is open.
-                cmd.ShowFunactionEvent += new ShowCmd.ShowFunactionName(ShowKeyFunactionName);
+                cmd.ShowFunctionEvent += new ShowCmd.ShowFunctionName(ShowKeyFunctionName);
                 cmd.Owner = App.Current.MainWindow;
                 cmd.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-                // Bind takes the one-based KeyID, while ShowKeyFunactionName treats its argument
+                // Bind takes the one-based KeyID, while ShowKeyFunctionName treats its argument
                 // as a zero-based index.
                 cmd.Bind(Convert.ToInt32(knbtn.KeyID));
                 cmd.ShowDialog();
@@ -130,7 +130,7 @@ namespace S61.MainTab
         /// <summary>
         /// 功能选择完后的回调方法
         /// </summary>
-        public void ShowKeyFunactionName(int keyindex)
+        public void ShowKeyFunctionName(int keyindex)
         {
             // Refreshes the shown name of one key after its function was chosen. For 默认功能 it also
             // rewrites that key's FunctionID and KeyText.
@@ -158,7 +158,7 @@ namespace S61.MainTab
                             // Key_List. If no macro carries that MacroID, Find returns null and
                             // reading MacroName throws; the catch below passes that exception on
                             // to the caller.
-                            btnLeft.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnLeft.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -174,7 +174,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnRight.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnRight.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -190,7 +190,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnMid.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnMid.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -208,7 +208,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnDpi.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnDpi.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -224,7 +224,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnDpiIncrease.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnDpiIncrease.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -240,7 +240,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnForward.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnForward.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -256,7 +256,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnBack.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnBack.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -275,7 +275,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnLightMode.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnLightMode.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -292,7 +292,7 @@ namespace S61.MainTab
                         }
                         if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.键盘宏)
                         {
-                            btnDPISwitch.Text = MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
+                            btnDPISwitch.Text = MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[btntag - 1]).MacroName;
                         }
                         else
                         {
@@ -309,21 +309,21 @@ namespace S61.MainTab
         /// <summary>
         /// 改变用户宏名。
         /// </summary>
-        /// <param name="macrnameList"></param>
-        public void ChangUsingMacroName(ArrayList macrnameList, string MacroName)
+        /// <param name="macroNameList"></param>
+        public void ChangeUsingMacroName(ArrayList macroNameList, string MacroName)
         {
-            for (int i = 0; i < macrnameList.Count; i++)
+            for (int i = 0; i < macroNameList.Count; i++)
             {
                 // Entries are zero-based key indexes, 0 for btnLeft up to 8 for btnDPISwitch.
                 // Convert.ToInt32 throws on a non-numeric entry, and indexes outside 0 to 8 are
                 // skipped.
-                int keyindex = Convert.ToInt32(macrnameList[i]);
+                int keyindex = Convert.ToInt32(macroNameList[i]);
                 switch (keyindex)
                 {
                     case (0):
 
                         // The button text and KeyText both receive the new name. Later matching by
-                        // KeyText, as in DeleteMacroSendDefultToMouse, therefore finds the renamed
+                        // KeyText, as in DeleteMacroSendDefaultToMouse, therefore finds the renamed
                         // macro.
                         btnLeft.Text = MainWindow.MainProfileEntity.Key_List[keyindex].KeyText = MacroName; ;
                         break;
@@ -369,7 +369,7 @@ namespace S61.MainTab
         /// 删除宏后，软件鼠标区发送默认功能值
         /// </summary>
         /// <param name="_deleteKeyIndexList"></param>
-        public void DeleteMacroSendDefultToMouse(ArrayList _deleteKeyIndexList)
+        public void DeleteMacroSendDefaultToMouse(ArrayList _deleteKeyIndexList)
         {
             // Resets matching keys to a fixed mouse function, then sends the key data to the
             // device and saves.
@@ -420,12 +420,12 @@ namespace S61.MainTab
                         // index 3 gets FunctionID 8, then the code and name stored at entry 8.
                         MainWindow.MainProfileEntity.Key_List[j].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[j].FunctionID].code.Clone();
                         MainWindow.MainProfileEntity.Key_List[j].KeyText = FunctionClass.FunctionNameListMouse[MainWindow.MainProfileEntity.Key_List[j].FunctionID].Name;
-                        // The type is set to 鼠标功能 before ShowKeyFunactionName runs. That call then
+                        // The type is set to 鼠标功能 before ShowKeyFunctionName runs. That call then
                         // takes the non-macro branch and shows the list name for the new
                         // FunctionID. It also leaves FunctionID alone instead of applying its own
                         // 默认功能 values.
                         MainWindow.MainProfileEntity.Key_List[j]._commonType = KeyCommon.CommonType.鼠标功能;
-                        ShowKeyFunactionName(j);
+                        ShowKeyFunctionName(j);
                     }
                 }
             }

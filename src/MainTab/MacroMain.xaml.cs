@@ -31,7 +31,7 @@ namespace S61.MainTab
     /// </summary>
     public partial class MacroMain : UserControl
     {
-        public delegate void DeleteAndSendDefault(ArrayList _deleteLsit);
+        public delegate void DeleteAndSendDefault(ArrayList _deleteList);
         public delegate void ChangeMacroName(ArrayList _MacroList, string MacroName);
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace S61.MainTab
         /// <summary>
         /// Static, so every MacroMain instance shares the same macro list and working steps.
         /// </summary>
-        public static ObservableCollection<Macro> MarcoNamesList = new ObservableCollection<Macro>();
+        public static ObservableCollection<Macro> MacroNamesList = new ObservableCollection<Macro>();
         public static ObservableCollection<LayerItem> MacroLayers = new ObservableCollection<LayerItem>();
 
         public bool IsEditMacroName;
@@ -101,7 +101,7 @@ namespace S61.MainTab
         public MacroMain()
         {
             InitializeComponent();
-            RegeditEvent();
+            RegisterEvent();
             InitHook();
             InitDelay();
         }
@@ -128,11 +128,11 @@ namespace S61.MainTab
         {
             // Shows macros ordered by Number and selects the first; an empty collection unbinds
             // the list.
-            if (MarcoNamesList.Count > 0)
+            if (MacroNamesList.Count > 0)
             {
                 MyMacroNameList.DisplayMemberPath = "MacroName";
                 MyMacroNameList.SelectedValuePath = "MacroID";
-                var list = MarcoNamesList.OrderBy(p => p.Number);
+                var list = MacroNamesList.OrderBy(p => p.Number);
                 MyMacroNameList.ItemsSource = list;
                 MyMacroNameList.SelectedIndex = 0;
             }
@@ -182,7 +182,7 @@ namespace S61.MainTab
         {
             // At most 100 macros. MacroLayers is cleared first because AddMacro copies its current
             // contents into the new macro.
-            if (MarcoNamesList.Count < 100)
+            if (MacroNamesList.Count < 100)
             {
                 int _ID = AddMacroName();
                 int _ID2 = AddMacroID();
@@ -210,7 +210,7 @@ namespace S61.MainTab
         {
             // At most 100 macros. A macro still flagged IsNewMacro has no saved steps, so copying
             // it only shows a message.
-            if (MarcoNamesList.Count < 100)
+            if (MacroNamesList.Count < 100)
             {
                 if (MyMacroNameList.SelectedItem != null)
                 {
@@ -271,7 +271,7 @@ namespace S61.MainTab
             {
                 IsHaving = true;
                 NewStr = RestrictedStr + j;
-                foreach (Macro m in MarcoNamesList)
+                foreach (Macro m in MacroNamesList)
                 {
                     if (NewStr == m.MacroName)
                     {
@@ -297,7 +297,7 @@ namespace S61.MainTab
             {
                 IsHaving = true;
                 Num = j;
-                foreach (Macro m in MarcoNamesList)
+                foreach (Macro m in MacroNamesList)
                 {
                     if (Num == m.Number)
                     {
@@ -322,11 +322,11 @@ namespace S61.MainTab
                 temp.Add(MacroLayers[i]);
             }
             m.MacroItemData.MacroLayers = temp;
-            MarcoNamesList.Add(m);
+            MacroNamesList.Add(m);
             MacroDelay.IsChecked = m.DelayType;
             MyMacroNameList.DisplayMemberPath = "MacroName";
             MyMacroNameList.SelectedValuePath = "MacroID";
-            var list = MarcoNamesList.OrderBy(p => p.Number);
+            var list = MacroNamesList.OrderBy(p => p.Number);
             MyMacroNameList.ItemsSource = list;
             MyMacroNameList.SelectedItem = m;
             if (MyMacroNameList.SelectedItem != null || MyMacroNameList.Items.Count > 0)
@@ -336,7 +336,7 @@ namespace S61.MainTab
             }
             MyMacroNameList.ScrollIntoView(m);
         }
-        public void InportMacro(Macro m)
+        public void ImportMacro(Macro m)
         {
             // Same steps as AddMacro, used for imported macros.
             m.MacroItemData = new MacroDatas();
@@ -346,11 +346,11 @@ namespace S61.MainTab
                 temp.Add(MacroLayers[i]);
             }
             m.MacroItemData.MacroLayers = temp;
-            MarcoNamesList.Add(m);
+            MacroNamesList.Add(m);
             MacroDelay.IsChecked = m.DelayType;
             MyMacroNameList.DisplayMemberPath = "MacroName";
             MyMacroNameList.SelectedValuePath = "MacroID";
-            var list = MarcoNamesList.OrderBy(p => p.Number);
+            var list = MacroNamesList.OrderBy(p => p.Number);
             MyMacroNameList.ItemsSource = list;
             MyMacroNameList.SelectedItem = m;
             if (MyMacroNameList.SelectedItem != null || MyMacroNameList.Items.Count > 0)
@@ -365,10 +365,10 @@ namespace S61.MainTab
         /// </summary>
         public void CopyMacro(Macro m)
         {
-            MarcoNamesList.Add(m);
+            MacroNamesList.Add(m);
             MyMacroNameList.DisplayMemberPath = "MacroName";
             MyMacroNameList.SelectedValuePath = "MacroID";
-            var list = MarcoNamesList.OrderBy(p => p.Number);
+            var list = MacroNamesList.OrderBy(p => p.Number);
             MyMacroNameList.ItemsSource = list;
             if (m.IsNewMacro )
             {
@@ -388,7 +388,7 @@ namespace S61.MainTab
             for (int j = 1; j <=100; j++)
             {
                 IsOK = true;
-                foreach (Macro m in MarcoNamesList)
+                foreach (Macro m in MacroNamesList)
                 {
                     if (j == m.MacroID)
                     {
@@ -420,7 +420,7 @@ namespace S61.MainTab
                 IsOK = true;
                 name = s + i;
                 num = i;
-                foreach (Macro m in MarcoNamesList)
+                foreach (Macro m in MacroNamesList)
                 {
                     if (name == m.MacroName)
                     {
@@ -447,11 +447,11 @@ namespace S61.MainTab
             if (MyMacroNameList.Items.Count == 0 ||MyMacroNameList.SelectedItem==null) return;
             int index = MyMacroNameList.SelectedIndex;
             Macro m = (Macro)MyMacroNameList.SelectedItem;
-            MarcoNamesList.Remove(m);
+            MacroNamesList.Remove(m);
             MacroLayers.Clear();
             DefaultKeyEntityID(m.MacroID);
             KBSQLManage.MacroDataMethod(m, KBSQLManage.MacroManageType.DelMacro, MainWindow.IsUsingProfileID);
-            ArrayList tempLsit = new ArrayList();
+            ArrayList tempList = new ArrayList();
             for (int i = 0; i < MainWindow.MainProfileEntity.MacroRelationByte.Length; i++)
             {
                 if (MainWindow.MainProfileEntity.MacroRelationByte[i] == m.MacroID)
@@ -459,17 +459,17 @@ namespace S61.MainTab
                     MainWindow.MainProfileEntity.MacroRelationByte[i] = 0x00;
                     // The name is added once per cleared slot, so a macro bound to two slots
                     // appears twice.
-                    tempLsit.Add(m.MacroName);
+                    tempList.Add(m.MacroName);
                 }
             }
-            if (tempLsit.Count > 0)
+            if (tempList.Count > 0)
             {
                 if (DeleteAndSendDefault_Event != null)
                 {
-                    DeleteAndSendDefault_Event(tempLsit);
+                    DeleteAndSendDefault_Event(tempList);
                 }
             }
-            MyMacroNameList.ItemsSource = MarcoNamesList.ToList();
+            MyMacroNameList.ItemsSource = MacroNamesList.ToList();
             
             // After a delete, the first row is selected if the first was removed; otherwise the
             // row before the removed one.
@@ -519,8 +519,8 @@ namespace S61.MainTab
             {
                 // Both are called for every event; each acts only when MyKey matches its own
                 // action.
-                KeyBoradDown(FfKey, MyKey);
-                KeyBoradUp(FfKey, MyKey);
+                KeyBoardDown(FfKey, MyKey);
+                KeyBoardUp(FfKey, MyKey);
                 // Num was set from the progress counter when the item was built. Renumbering makes
                 // it equal to the list position again after inserts.
                 SortMacroLayers();
@@ -604,7 +604,7 @@ namespace S61.MainTab
                 }
             }
         }
-       public static string KeyConventKeyStr(Keys KeyValue) 
+       public static string KeyConvertKeyStr(Keys KeyValue) 
        {
            {
                // The cast to byte keeps only the virtual-key code and drops modifier flags. The
@@ -619,7 +619,7 @@ namespace S61.MainTab
         /// </summary>
         /// <param name="DownKey"></param>
         /// <param name="MyKey"></param>
-        public void KeyBoradDown(Keys DownKey, KeyboardHookLib.KeyAction MyKey)
+        public void KeyBoardDown(Keys DownKey, KeyboardHookLib.KeyAction MyKey)
         {
             if (MyKey == KeyboardHookLib.KeyAction.KeyDown)
             {
@@ -630,7 +630,7 @@ namespace S61.MainTab
                     {
                         KeyValue = (byte)DownKey,
                         Content=((Keys)DownKey).ToString(),
-                        MyContent = KeyConventKeyStr(DownKey),
+                        MyContent = KeyConvertKeyStr(DownKey),
                         EventType = 2,
                         Num = (int)progressBarCount.Value+1,
                         Delay = 0
@@ -651,7 +651,7 @@ namespace S61.MainTab
                     {
                         KeyValue = (byte)DownKey,
                         Content = ((Keys)DownKey).ToString(),
-                        MyContent = KeyConventKeyStr(DownKey),
+                        MyContent = KeyConvertKeyStr(DownKey),
                         EventType = 2,
                         Num = (int)progressBarCount.Value+1,
                         Delay = 0
@@ -662,7 +662,7 @@ namespace S61.MainTab
                     CompDelay(l);
                     MyMacroDataList.SelectedIndex = MacroLayers.Count-1;
                 }
-                ItemBend();
+                ItemBind();
             }
         }
 
@@ -671,7 +671,7 @@ namespace S61.MainTab
         /// </summary>
         /// <param name="UpKey"></param>
         /// <param name="MyKey"></param>
-        public void KeyBoradUp(Keys UpKey, KeyboardHookLib.KeyAction MyKey)
+        public void KeyBoardUp(Keys UpKey, KeyboardHookLib.KeyAction MyKey)
         {
             if (MyKey == KeyboardHookLib.KeyAction.KeyUp)
             {
@@ -682,7 +682,7 @@ namespace S61.MainTab
                     {
                         KeyValue = (byte)UpKey,
                         Content = ((Keys)UpKey).ToString(),
-                        MyContent = KeyConventKeyStr(UpKey),
+                        MyContent = KeyConvertKeyStr(UpKey),
                         EventType = 3,
                         Num = (int)progressBarCount.Value+1,
                         Delay = 0
@@ -699,7 +699,7 @@ namespace S61.MainTab
                     {
                         KeyValue = (byte)UpKey,
                         Content = ((Keys)UpKey).ToString(),
-                        MyContent = KeyConventKeyStr(UpKey),
+                        MyContent = KeyConvertKeyStr(UpKey),
                         EventType = 3,
                         Num = (int)progressBarCount.Value+1,
                         Delay = 0
@@ -709,7 +709,7 @@ namespace S61.MainTab
                     CompDelay(l);
                     MyMacroDataList.SelectedIndex = MacroLayers.Count - 1;
                 }
-                ItemBend();
+                ItemBind();
             }
         }
 
@@ -820,7 +820,7 @@ namespace S61.MainTab
                                 MacroLayers.Add(temp);
                                 MyMacroDataList.SelectedIndex = MacroLayers.Count - 1;
                             }
-                            ItemBend();
+                            ItemBind();
                             SortMacroLayers();
                         }
                         break;
@@ -829,7 +829,7 @@ namespace S61.MainTab
             // Always handled, even when not recording, so the click goes no further.
             e.Handled = true;
         }
-        public void ItemBend()
+        public void ItemBind()
         {
             // Assumes MacroLayers is not empty. The progress bar doubles as the step counter that
             // seeds Num for the next step.
@@ -916,7 +916,7 @@ namespace S61.MainTab
         }
         public bool CheckMacroFullAndStop()
         {
-            bool Boot =false;
+            bool isFull =false;
            // Once MacroLength exceeds Len, recording stops (the hook is uninstalled) and true is
            // returned. Callers that check before adding drop the new step; callers that check
            // after adding keep it.
@@ -927,13 +927,13 @@ namespace S61.MainTab
                 {
                     btnApplyMacro.IsEnabled = true;
                 }
-                Boot = true;
+                isFull = true;
             }
            else 
             {
-                 Boot = false;
+                 isFull = false;
             }
-           return Boot;
+           return isFull;
         }
         public void SetNumber()
         {
@@ -1125,10 +1125,10 @@ namespace S61.MainTab
                     switch (item.EventType)
                     {
                         case 2:
-                            item.MyContent =KeyConventKeyStr((Keys)item.KeyValue);
+                            item.MyContent =KeyConvertKeyStr((Keys)item.KeyValue);
                             break;
                         case 3:
-                            item.MyContent = KeyConventKeyStr((Keys)item.KeyValue);
+                            item.MyContent = KeyConvertKeyStr((Keys)item.KeyValue);
                             break;
                         case 4:
                             item.MyContent = GetMouseText(item.KeyValue);
@@ -1278,14 +1278,14 @@ namespace S61.MainTab
         public void SaveMacroToSQL(Macro m,MacroManageType type) 
         {
             // Only a positive result from MacroDataMethod counts as saved. A first save clears
-            // IsNewMacro; for an existing macro, the MarcoNamesList entry with the same MacroID
+            // IsNewMacro; for an existing macro, the MacroNamesList entry with the same MacroID
             // gets the new layer list.
             if(KBSQLManage.MacroDataMethod(m, type, MainWindow.IsUsingProfileID)>0)
             {
                 if (m.IsNewMacro)
                     m.IsNewMacro = false;
                 else
-                    MarcoNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers = m.MacroItemData.MacroLayers;
+                    MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers = m.MacroItemData.MacroLayers;
 
 
                 OutBuffClass.ShowMsg(MyXml.liCurrentLan[98]);
@@ -1303,7 +1303,7 @@ namespace S61.MainTab
                 if (m.IsNewMacro)
                     m.IsNewMacro = false;
                 else
-                    MarcoNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers = m.MacroItemData.MacroLayers;
+                    MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers = m.MacroItemData.MacroLayers;
             }
         }
               
@@ -1325,9 +1325,9 @@ namespace S61.MainTab
             AddMacroNameListData();
         }
 
-        public void RegeditEvent()
+        public void RegisterEvent()
         {
-            // Removing before adding keeps a single subscription if RegeditEvent runs more than
+            // Removing before adding keeps a single subscription if RegisterEvent runs more than
             // once.
             myOutBuff.MessageBox_event -= new OutBuffClass.MessageBox(myOutBuff_MessageBox_event);
             myOutBuff.MessageBox_event += new OutBuffClass.MessageBox(myOutBuff_MessageBox_event);
@@ -1367,7 +1367,7 @@ namespace S61.MainTab
                     case OutBuffClass.MsgType.CopyMsg:
                         // Finds the macro by the MacroID that CopyMacro stored in myOutBuff, not
                         // by the current selection.
-                        Macro temp3 = MarcoNamesList.ToList().Find(var => var.MacroID == myOutBuff.MacroID);
+                        Macro temp3 = MacroNamesList.ToList().Find(var => var.MacroID == myOutBuff.MacroID);
                         temp3.IsNewMacro = false;
                         SQLManage.SaveMacroData(temp3, temp3.MacroItemData.MacroLayers, SQLManage.SaveMacroType.MacroItemData, MainWindow.IsUsingProfileName);
                         MacroNameFindItem(myOutBuff.MacroID);
@@ -1386,11 +1386,11 @@ namespace S61.MainTab
 
         public void MacroNameFindItem(int ID)
         {
-            foreach (Macro m1 in MarcoNamesList)
+            foreach (Macro m1 in MacroNamesList)
             {
                 if (m1.MacroID == ID)
                 {
-                    // If selecting fails, the list is rebound to MarcoNamesList itself and the
+                    // If selecting fails, the list is rebound to MacroNamesList itself and the
                     // selection retried.
                     try
                     {
@@ -1398,7 +1398,7 @@ namespace S61.MainTab
                     }
                     catch (Exception)
                     {
-                        MyMacroNameList.ItemsSource = MarcoNamesList;
+                        MyMacroNameList.ItemsSource = MacroNamesList;
                         MyMacroNameList.SelectedItem = m1;
                     }
                 }
@@ -1428,7 +1428,7 @@ namespace S61.MainTab
             {
                 Macro m = e.AddedItems[0] as Macro;
                 Debug.WriteLine("MacroID:" + m.MacroID);
-                Macro SelectMacro = MarcoNamesList.ToList().Find(var => var.MacroID == m.MacroID);
+                Macro SelectMacro = MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID);
                 // The thread only calls back into the UI thread with Invoke, so the loading runs
                 // after this handler has returned.
                 Thread thread = new Thread(delegate()
@@ -1445,10 +1445,10 @@ namespace S61.MainTab
                             
                             // The list is bound to the stored collection, while MacroLayers
                             // receives the same item objects.
-                            MyMacroDataList.ItemsSource = MarcoNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers;
+                            MyMacroDataList.ItemsSource = MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers;
                             textBoxRP.Text = SelectMacro.RepeateTime.ToString();
                             ObservableCollection<LayerItem> MyListTemp = new ObservableCollection<LayerItem>();
-                            MyListTemp = MarcoNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers;
+                            MyListTemp = MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers;
                             foreach (LayerItem l in MyListTemp)
                             {
                                 switch (l.EventType)
@@ -1498,7 +1498,7 @@ namespace S61.MainTab
         /// 增加 或 改变 宏 数据列表
         /// </summary>
         /// <param name="myMouseMacroData"></param>
-        public void MacroDataListBend(ArrayList myMouseMacroData)
+        public void MacroDataListBind(ArrayList myMouseMacroData)
         {
             // Invoke lets this be called from any thread; data arriving while a name is being
             // edited is ignored.
@@ -1515,7 +1515,7 @@ namespace S61.MainTab
                 }
             });
         }
-        public void MacroDataListBendXml()
+        public void MacroDataListBindXml()
         {
             // Assumes MacroLayers already holds at least one step.
             this.Dispatcher.Invoke(() =>
@@ -1538,13 +1538,13 @@ namespace S61.MainTab
             if (myMouseMacroData.Count > 0)
             {
                 #region
-                bool bol = false;
+                bool delaysDiffer = false;
                 int temp = 0;
                 int indexNum = 0;
                 int high = 0;
                 int low = 0;
                 int j = 0;
-                int sj = 0;
+                int delay = 0;
                 LayerItem l = null;
                 // Walks a flat list of device record bytes. Each record starts with a type byte,
                 // and the index jumps by that record's length. Key and button records (2 to 5) are
@@ -1554,8 +1554,8 @@ namespace S61.MainTab
                 for (int i = 0; i < myMouseMacroData.Count; i = i + 0)
                 {
                     l = null;
-                    int nn = Convert.ToInt16(myMouseMacroData[i]);
-                    switch (nn)
+                    int recordType = Convert.ToInt16(myMouseMacroData[i]);
+                    switch (recordType)
                     {
                         #region KeyDown
                         case 0x02:
@@ -1564,17 +1564,17 @@ namespace S61.MainTab
                             low = Convert.ToInt16(myMouseMacroData[i + 4]);
                             // Delays are stored high byte first: high 0x01 and low 0x2C give 256 +
                             // 44 = 300.
-                            sj = (high << 8) + low ;
+                            delay = (high << 8) + low ;
                             j = Convert.ToInt16(myMouseMacroData[i + 1]);
-                            Keys kee = (Keys)ConvertKey.Dekey(j);
+                            Keys downKey = (Keys)ConvertKey.Dekey(j);
                             l = new LayerItem
                             {
-                                KeyValue = (byte)kee,
-                                Content = kee.ToString(),
-                                MyContent = KeyConventKeyStr(kee),
+                                KeyValue = (byte)downKey,
+                                Content = downKey.ToString(),
+                                MyContent = KeyConvertKeyStr(downKey),
                                 EventType = 2,
                                 Num = indexNum,
-                                Delay = sj
+                                Delay = delay
                             };
                             i = i + 5;
                             break;
@@ -1584,17 +1584,17 @@ namespace S61.MainTab
                             indexNum += 1;
                             high = Convert.ToInt16(myMouseMacroData[i + 3]);
                             low = Convert.ToInt16(myMouseMacroData[i + 4]);
-                            sj = (high << 8) + low ;
+                            delay = (high << 8) + low ;
                             j = Convert.ToInt16(myMouseMacroData[i + 1]);
-                            Keys cee = (Keys)ConvertKey.Dekey(j);
+                            Keys upKey = (Keys)ConvertKey.Dekey(j);
                             l = new LayerItem
                             {
-                                KeyValue = (byte)cee,
-                                Content = cee.ToString(),
-                                MyContent = KeyConventKeyStr(cee),
+                                KeyValue = (byte)upKey,
+                                Content = upKey.ToString(),
+                                MyContent = KeyConvertKeyStr(upKey),
                                 EventType = 3,
                                 Num = indexNum,
-                                Delay = sj
+                                Delay = delay
                             };
                             i = i + 5;
                             break;
@@ -1604,7 +1604,7 @@ namespace S61.MainTab
                             indexNum += 1;
                             high = Convert.ToInt16(myMouseMacroData[i + 3]);
                             low = Convert.ToInt16(myMouseMacroData[i + 4]);
-                            sj = (high << 8) + low ;
+                            delay = (high << 8) + low ;
                             j = Convert.ToInt16(myMouseMacroData[i + 1]);
                             switch (j)
                             {
@@ -1616,7 +1616,7 @@ namespace S61.MainTab
                                         MyContent = MyXml.liCurrentLan[8],
                                         EventType = 4,
                                         Num = indexNum,
-                                        Delay = sj
+                                        Delay = delay
                                     };
                                     break;
                                 case 0x02:
@@ -1627,7 +1627,7 @@ namespace S61.MainTab
                                         MyContent = MyXml.liCurrentLan[9],
                                         EventType = 4,
                                         Num = indexNum,
-                                        Delay = sj
+                                        Delay = delay
                                     };
                                     break;
                                 case 0x03:
@@ -1638,7 +1638,7 @@ namespace S61.MainTab
                                         MyContent = MyXml.liCurrentLan[10],
                                         EventType = 4,
                                         Num = indexNum,
-                                        Delay = sj
+                                        Delay = delay
                                     };
                                     break;
                             }
@@ -1651,7 +1651,7 @@ namespace S61.MainTab
                             indexNum += 1;
                             high = Convert.ToInt16(myMouseMacroData[i + 3]);
                             low = Convert.ToInt16(myMouseMacroData[i + 4]);
-                            sj = (high << 8) + low ;
+                            delay = (high << 8) + low ;
                             j = Convert.ToInt16(myMouseMacroData[i + 1]);
                             switch (j)
                             {
@@ -1663,7 +1663,7 @@ namespace S61.MainTab
                                         MyContent = MyXml.liCurrentLan[8],
                                         EventType = 5,
                                         Num = indexNum,
-                                        Delay = sj
+                                        Delay = delay
                                     };
                                     break;
                                 case 0x02:
@@ -1674,7 +1674,7 @@ namespace S61.MainTab
                                         MyContent = MyXml.liCurrentLan[9],
                                         EventType = 5,
                                         Num = indexNum,
-                                        Delay = sj
+                                        Delay = delay
                                     };
                                     break;
                                 case 0x03:
@@ -1685,7 +1685,7 @@ namespace S61.MainTab
                                         MyContent = MyXml.liCurrentLan[10],
                                         EventType = 5,
                                         Num = indexNum,
-                                        Delay = sj
+                                        Delay = delay
                                     };
                                     break;
                             }
@@ -1700,11 +1700,11 @@ namespace S61.MainTab
                             // high/low at +6/+7. The byte at +5 is not read.
                             int temp1 = Convert.ToInt16(myMouseMacroData[i + 1]);
                             int temp2 = Convert.ToInt16(myMouseMacroData[i + 2]);
-                            int temo3 = Convert.ToInt16(myMouseMacroData[i + 3]);
+                            int temp3 = Convert.ToInt16(myMouseMacroData[i + 3]);
                             int temp4 = Convert.ToInt16(myMouseMacroData[i + 4]);
                             high = Convert.ToInt16(myMouseMacroData[i + 6]);
                             low = Convert.ToInt16(myMouseMacroData[i + 7]);
-                            sj = (high << 8) + low ;
+                            delay = (high << 8) + low ;
                             // Coordinates are 16-bit two's complement, low byte first. Bytes 0xF6,
                             // 0xFF give 0xFFF6 = 65526, and since bit 7 of the high byte is set it
                             // becomes 65526 - 65536 = -10.
@@ -1714,7 +1714,7 @@ namespace S61.MainTab
                             {
                                 Xpoint = (-1 * (65536 - Xpoint));
                             }
-                            int Ypoint = (temp4 << 8) + temo3;
+                            int Ypoint = (temp4 << 8) + temp3;
                             h = Convert.ToByte(myMouseMacroData[i + 4]);
                             if ((h & 0x80) != 0x00)
                             {
@@ -1728,7 +1728,7 @@ namespace S61.MainTab
                                 MyContent = NewPoint,
                                 EventType = 6,
                                 Num = indexNum,
-                                Delay = sj,
+                                Delay = delay,
                                 PointX = Xpoint,
                                 PointY = Ypoint
                             };
@@ -1740,7 +1740,7 @@ namespace S61.MainTab
                             indexNum += 1;
                             high = Convert.ToInt16(myMouseMacroData[i + 2]);
                             low = Convert.ToInt16(myMouseMacroData[i + 3]);
-                            sj = (high << 8) + low ;
+                            delay = (high << 8) + low ;
                             l = new LayerItem
                             {
                                 KeyValue = 0,
@@ -1748,7 +1748,7 @@ namespace S61.MainTab
                                 MyContent = MyXml.liCurrentLan[17],
                                 EventType = 8,
                                 Num = indexNum,
-                                Delay = sj
+                                Delay = delay
                             };
                             i = i + 4;
                             break;
@@ -1756,7 +1756,7 @@ namespace S61.MainTab
                             indexNum += 1;
                             high = Convert.ToInt16(myMouseMacroData[i + 2]);
                             low = Convert.ToInt16(myMouseMacroData[i + 3]);
-                            sj = (high << 8) + low ;
+                            delay = (high << 8) + low ;
                             l = new LayerItem
                             {
                                 KeyValue = 0,
@@ -1764,7 +1764,7 @@ namespace S61.MainTab
                                 MyContent = MyXml.liCurrentLan[18],
                                 EventType = 9,
                                 Num = indexNum,
-                                Delay = sj
+                                Delay = delay
                             };
                             i = i + 4;
                             break;
@@ -1778,9 +1778,9 @@ namespace S61.MainTab
                         continue;
                     }
                     // A zero delay counts as not seen yet. Once a nonzero delay is held, any later
-                    // delay that differs sets bol, which switches on measured delays. If all
-                    // delays match, that delay becomes the fixed one in comDelay. Example: 50, 50,
-                    // 50 leaves MacroDelay unchecked and selects "50ms".
+                    // delay that differs sets delaysDiffer, which switches on measured delays. If
+                    // all delays match, that delay becomes the fixed one in comDelay. Example: 50,
+                    // 50, 50 leaves MacroDelay unchecked and selects "50ms".
                     if (temp == 0)
                     {
                         temp = l.Delay;
@@ -1788,13 +1788,13 @@ namespace S61.MainTab
                     else
                     {
                         if (l.Delay != temp)
-                            bol = true;
+                            delaysDiffer = true;
                         else
                             temp = l.Delay;
                     }
                     MacroLayers.Add(l);
                 }
-                MacroDelay.IsChecked = bol;
+                MacroDelay.IsChecked = delaysDiffer;
 
                 if (MacroLayers.Count > 0) btnOut.IsEnabled = true;
                 #endregion
@@ -1974,7 +1974,7 @@ namespace S61.MainTab
             }
         }
 
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             btnStart.Text = MyXml.liCurrentLan[82];
             btnInsert.Text = MyXml.liCurrentLan[83];
@@ -2082,7 +2082,7 @@ namespace S61.MainTab
                         CompDelay(temp);
                         MyMacroDataList.SelectedIndex = MacroLayers.Count - 1;
                     }
-                    ItemBend();
+                    ItemBind();
                     SortMacroLayers();
                 }
             }

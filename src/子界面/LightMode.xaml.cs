@@ -76,13 +76,13 @@ namespace S61.子界面
 
         /// <summary>
         /// Copies the profile colours into the palette entries. The palette must have at least as
-        /// many entries as CheckBokColorList.
+        /// many entries as CheckBoxColorList.
         /// </summary>
-        public void GetSevenColorInProflie()
+        public void GetSevenColorInProfile()
         {
-            for (int i = 0; i < MainWindow.MainProfileEntity.Lightentity.CheckBokColorList.Count; i++)
+            for (int i = 0; i < MainWindow.MainProfileEntity.Lightentity.CheckBoxColorList.Count; i++)
             {
-                diyColorControl1.MyListBorder[i].Background = new SolidColorBrush(MainWindow.MainProfileEntity.Lightentity.CheckBokColorList[i]);
+                diyColorControl1.MyListBorder[i].Background = new SolidColorBrush(MainWindow.MainProfileEntity.Lightentity.CheckBoxColorList[i]);
             }
         }
 
@@ -230,10 +230,10 @@ namespace S61.子界面
             // [26].
             for (int i = 0; i < diyColorControl1.MyListBorder.Count; i++)
             {
-                MainWindow.MainProfileEntity.Lightentity.CheckBokColorList[i] = ((SolidColorBrush)diyColorControl1.MyListBorder[i].Background).Color;
-                MainWindow.MainProfileEntity.Lightentity.LightByte[(i * 3) + 5] = SendingDataClass.ChangeColorTodate(MainWindow.MainProfileEntity.Lightentity.CheckBokColorList[i].R);  //Red
-                MainWindow.MainProfileEntity.Lightentity.LightByte[(i * 3) + 6] = SendingDataClass.ChangeColorTodate(MainWindow.MainProfileEntity.Lightentity.CheckBokColorList[i].G);   //Green
-                MainWindow.MainProfileEntity.Lightentity.LightByte[(i * 3) + 7] = SendingDataClass.ChangeColorTodate(MainWindow.MainProfileEntity.Lightentity.CheckBokColorList[i].B);    //Blue
+                MainWindow.MainProfileEntity.Lightentity.CheckBoxColorList[i] = ((SolidColorBrush)diyColorControl1.MyListBorder[i].Background).Color;
+                MainWindow.MainProfileEntity.Lightentity.LightByte[(i * 3) + 5] = SendingDataClass.ChangeColorToData(MainWindow.MainProfileEntity.Lightentity.CheckBoxColorList[i].R);  //Red
+                MainWindow.MainProfileEntity.Lightentity.LightByte[(i * 3) + 6] = SendingDataClass.ChangeColorToData(MainWindow.MainProfileEntity.Lightentity.CheckBoxColorList[i].G);   //Green
+                MainWindow.MainProfileEntity.Lightentity.LightByte[(i * 3) + 7] = SendingDataClass.ChangeColorToData(MainWindow.MainProfileEntity.Lightentity.CheckBoxColorList[i].B);    //Blue
             }
 
             MainWindow.MainProfileEntity.Lightentity.LightBright = (byte)(comLightBreather.SelectedIndex + 1);      //当前主配置的亮度
@@ -412,10 +412,10 @@ namespace S61.子界面
             comMode.SelectedIndex = 0;//全彩
             comLightBreather.SelectedIndex = 0; //亮度
             diyColorControl1.MultiIndex = 127;
-            // The profile's light settings are replaced first, because GetSevenColorInProflie and
+            // The profile's light settings are replaced first, because GetSevenColorInProfile and
             // ControlInit read from them.
             MainWindow.MainProfileEntity.Lightentity = new LightCommon();
-            MainWindow.MainProfileEntity.Lightentity.CheckBokColorList = FunctionClass.GetCheckBoxDefaultColor();
+            MainWindow.MainProfileEntity.Lightentity.CheckBoxColorList = FunctionClass.GetCheckBoxDefaultColor();
             MainWindow.MainProfileEntity.Lightentity.LightByte = FunctionClass.GetDefaultLightByte();
             MainWindow.MainProfileEntity.Lightentity.ColorBrightIndex = 5;
             // All three per-mode palette indexes share the default of 5, which matches the default
@@ -429,7 +429,7 @@ namespace S61.子界面
             MainWindow.MainProfileEntity.Lightentity.LightBright = 1; //亮度
             MainWindow.MainProfileEntity.Lightentity.LightSpeed = 1;
             MainWindow.MainProfileEntity.Lightentity.LEDOnOff = 0;
-            GetSevenColorInProflie();//颜色
+            GetSevenColorInProfile();//颜色
             ControlInit();
             // Passing a null e skips copying the LED slot into the DPI level.
             if (Apply) btnSave_PreviewMouseLeftButtonUp(sender,null);   //保存
@@ -460,7 +460,7 @@ namespace S61.子界面
             RGBValue.TrB.slider1.Value = pixelColor.B;
         }
 
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
             // Texts come from fixed indexes in the current language list; the fifth mode name uses
             // 154 and the LED slot label uses 155.

@@ -42,7 +42,7 @@ namespace S61.子界面
                 case 3:
                     AddType(MyXml.liCurrentLan[103], 2);
                     AddType(MyXml.liCurrentLan[104], 3);
-                    txtKey.Text = MacroMain.KeyConventKeyStr((System.Windows.Forms.Keys)KeyValue);
+                    txtKey.Text = MacroMain.KeyConvertKeyStr((System.Windows.Forms.Keys)KeyValue);
                     txtKey.Visibility = Visibility.Visible;
                     break;
                 case 4:
@@ -118,7 +118,7 @@ namespace S61.子界面
             if (vk > 0 && vk < 256 && keyASCII.ToIndex((byte)vk) != 0)
             {
                 txtKey.Tag = vk;
-                txtKey.Text = MacroMain.KeyConventKeyStr((System.Windows.Forms.Keys)vk);
+                txtKey.Text = MacroMain.KeyConvertKeyStr((System.Windows.Forms.Keys)vk);
             }
         }
 

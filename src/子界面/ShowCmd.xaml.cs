@@ -23,24 +23,24 @@ namespace S61.子界面
         public int SelectKeyindex = 0;
         public int SelectKeyMacroindex = 0;
         public int KeyIndex = 0;
-        public delegate void ShowFunactionName(int funactionindex);
+        public delegate void ShowFunctionName(int functionIndex);
         /// <summary>
         /// Static index into FunctionClass.FunctionNameListMouse, shared by every dialog.
         /// GetMouseData and the computer and media tabs read it.
         /// </summary>
-        public static int FunactionID;
-        private ShowFunactionName fs;
+        public static int FunctionID;
+        private ShowFunctionName showFunctionHandlers;
         public KeyCommon.CommonType SelectCommType;
-        CloseFromEvent ft;
-         public event ShowFunactionName ShowFunactionEvent
+        CloseFromEvent closeFromHandlers;
+         public event ShowFunctionName ShowFunctionEvent
         {
-            add { fs += value; }
-            remove { fs -= value; }
+            add { showFunctionHandlers += value; }
+            remove { showFunctionHandlers -= value; }
         }
          public event CloseFromEvent CloseFrom_Event
          {
-             add { ft += value; }
-             remove { ft -= value; }
+             add { closeFromHandlers += value; }
+             remove { closeFromHandlers -= value; }
          }
         public  ShowCmd()
         {
@@ -69,12 +69,12 @@ namespace S61.子界面
         private void cmd_Loaded(object sender, RoutedEventArgs e)
         {
            
-            SetLanAndTmage();
+            SetLanAndImage();
 
-            btnHot.SetLanAndTmage();
-            ComputerSetting.SetLanAndTmage();
-            btnMedia.SetLanAndTmage();
-            btnMouse.SetLanAndTmage();
+            btnHot.SetLanAndImage();
+            ComputerSetting.SetLanAndImage();
+            btnMedia.SetLanAndImage();
+            btnMouse.SetLanAndImage();
             // Removing before adding keeps a repeated Loaded from subscribing ChangeSelectCommType
             // twice.
             btnMacro.ChangeTypeEvent -= new MacroSetting.ChangeCommTypeEvent(ChangeSelectCommType);
@@ -169,14 +169,14 @@ namespace S61.子界面
                  
                     break;
                 case 3:
-                    // The computer and media tabs bind the static FunactionID, not the key's
+                    // The computer and media tabs bind the static FunctionID, not the key's
                     // stored FunctionID.
-                    ComputerSetting.Bind(FunactionID);
+                    ComputerSetting.Bind(FunctionID);
                     SelectCommType = KeyCommon.CommonType.电脑功能;
                     break;
                 case 4:
 
-                    btnMedia.Bind(FunactionID);
+                    btnMedia.Bind(FunctionID);
                     SelectCommType = KeyCommon.CommonType.多媒体;
                     break;
                 case 5:
@@ -213,15 +213,15 @@ namespace S61.子界面
                     // empty.
                     try
                     {
-                        Macro m=MainTab.MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[SelectKeyindex]);
+                        Macro m=MainTab.MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == MainWindow.MainProfileEntity.MacroRelationByte[SelectKeyindex]);
 
                         btnMacro.Bind(m.MacroID, MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[3]);
                     }
                    catch (Exception e)
                     {
-                        if (MainTab.MacroMain.MarcoNamesList.Count > 0)
+                        if (MainTab.MacroMain.MacroNamesList.Count > 0)
                         {
-                            Macro m = MainTab.MacroMain.MarcoNamesList[0];
+                            Macro m = MainTab.MacroMain.MacroNamesList[0];
                             btnMacro.Bind(m.MacroID, MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[3]);
                         }
                         else
@@ -286,7 +286,7 @@ namespace S61.子界面
                             break;
                         case KeyCommon.CommonType.键盘宏:
 
-                            if (btnMacro.SelecMacroticon != null && btnMacro.SelecMacroticon.Tag != null)
+                            if (btnMacro.SelectMacroIcon != null && btnMacro.SelectMacroIcon.Tag != null)
                             {
                                
                                 // Counts the other keys that hold a macro, meaning nonzero
@@ -304,10 +304,10 @@ namespace S61.子界面
                                 {
                                     MainWindow.MainProfileEntity.MacroRelationByte[SelectKeyMacroindex - 1] = btnMacro.GetMacroIDByte();
 
-                                    // The selected macro ID must be in MarcoNamesList. Otherwise
+                                    // The selected macro ID must be in MacroNamesList. Otherwise
                                     // Find returns null and .MacroName throws.
-                                    MainWindow.MainProfileEntity.Key_List[SelectKeyindex].KeyText = MainTab.MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == btnMacro.GetMacroIDByte()).MacroName;
-                                    Macro m = MainTab.MacroMain.MarcoNamesList.ToList().Find(var => var.MacroID == btnMacro.GetMacroIDByte());
+                                    MainWindow.MainProfileEntity.Key_List[SelectKeyindex].KeyText = MainTab.MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == btnMacro.GetMacroIDByte()).MacroName;
+                                    Macro m = MainTab.MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == btnMacro.GetMacroIDByte());
 
 
                                     // Macro keys store 0xFF as FunctionID rather than an index
@@ -369,10 +369,10 @@ namespace S61.子界面
 
                     KBSQLManage.SaveKeyAndMacro(MainWindow.MainProfileEntity.Key_List, MainWindow.MainProfileEntity.MacroRelationByte, MainWindow.IsUsingProfileName,MainWindow.IsUsingProfileID);
                     KBSQLManage.SaveDPIAndRP(MainWindow.MainProfileEntity.MouseParameterEntity, MainWindow.IsUsingProfileName,MainWindow.IsUsingProfileID);
-                    if (fs != null)
+                    if (showFunctionHandlers != null)
                     {
                         // Subscribers receive the zero-based key index.
-                        fs(SelectKeyindex);
+                        showFunctionHandlers(SelectKeyindex);
                     }
                     #endregion
                 }
@@ -381,24 +381,24 @@ namespace S61.子界面
             Close();
         }
         /// <summary>
-        /// FunactionID must be a valid index into FunctionNameListMouse.
+        /// FunctionID must be a valid index into FunctionNameListMouse.
         /// </summary>
         private void GetMouseData()
         {
 
-            if (FunactionID == 56)
+            if (FunctionID == 56)
             {
                 // The keyboard bytes go into the shared table entry first. They are then copied
                 // element by element, so the key gets its own values.
-                FunctionClass.FunctionNameListMouse[FunactionID].code[1] = (byte)btnKeyBoard.KeyID;
-                FunctionClass.FunctionNameListMouse[FunactionID].code[2] = (byte)btnKeyBoard.Byte1;
-                FunctionClass.FunctionNameListMouse[FunactionID].code[3] = (byte)btnKeyBoard.Byte2;
-                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[0] = FunctionClass.FunctionNameListMouse[FunactionID].code[0];
-                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[1] = FunctionClass.FunctionNameListMouse[FunactionID].code[1];
-                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[2] = FunctionClass.FunctionNameListMouse[FunactionID].code[2];
-                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[3] = FunctionClass.FunctionNameListMouse[FunactionID].code[3];
+                FunctionClass.FunctionNameListMouse[FunctionID].code[1] = (byte)btnKeyBoard.KeyID;
+                FunctionClass.FunctionNameListMouse[FunctionID].code[2] = (byte)btnKeyBoard.Byte1;
+                FunctionClass.FunctionNameListMouse[FunctionID].code[3] = (byte)btnKeyBoard.Byte2;
+                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[0] = FunctionClass.FunctionNameListMouse[FunctionID].code[0];
+                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[1] = FunctionClass.FunctionNameListMouse[FunctionID].code[1];
+                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[2] = FunctionClass.FunctionNameListMouse[FunctionID].code[2];
+                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[3] = FunctionClass.FunctionNameListMouse[FunctionID].code[3];
             }
-            else if (FunactionID == 42)
+            else if (FunctionID == 42)
             {
                 byte[] dpi = btnMouse.GetDPI();
                 // Only the first dpi.Length bytes are overwritten, so UsingByte must be at least
@@ -411,11 +411,11 @@ namespace S61.子界面
             else
             {
                 // A copy, so the key never shares its bytes with the table entry.
-                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[FunactionID].code.Clone();
+                MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte = (byte[])FunctionClass.FunctionNameListMouse[FunctionID].code.Clone();
             }
 
-            MainWindow.MainProfileEntity.Key_List[SelectKeyindex].KeyText = FunctionClass.FunctionNameListMouse[FunactionID].Name;
-            MainWindow.MainProfileEntity.Key_List[SelectKeyindex].FunctionID = FunactionID;
+            MainWindow.MainProfileEntity.Key_List[SelectKeyindex].KeyText = FunctionClass.FunctionNameListMouse[FunctionID].Name;
+            MainWindow.MainProfileEntity.Key_List[SelectKeyindex].FunctionID = FunctionID;
             // Clearing the relation stops this key counting toward the macro limit in Apply.
             MainWindow.MainProfileEntity.MacroRelationByte[SelectKeyMacroindex - 1] = 0;
         }
@@ -446,7 +446,7 @@ namespace S61.子界面
 
         }
 
-        public void SetLanAndTmage()
+        public void SetLanAndImage()
         {
 
             // These indices must exist in MyXml.liCurrentLan for the current language.

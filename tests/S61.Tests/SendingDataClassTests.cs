@@ -96,9 +96,9 @@ namespace S61.Tests
         [InlineData(200, 0x00, 0x00, 0x00, 0x64)]
         [InlineData(255, 0x00, 0x01, 0x00, 0x7F)]
         [InlineData(140000, 0x00, 0x01, 0x11, 0x70)] // 70000 keeps only its low 16 bits
-        public void ChangLongDelayTime_FlagAndHalfSpan(int span, int b0, int b1, int b2, int b3)
+        public void ChangeLongDelayTime_FlagAndHalfSpan(int span, int b0, int b1, int b2, int b3)
         {
-            Assert.Equal(new[] { (byte)b0, (byte)b1, (byte)b2, (byte)b3 }, SendingDataClass.ChangLongDelayTime(span));
+            Assert.Equal(new[] { (byte)b0, (byte)b1, (byte)b2, (byte)b3 }, SendingDataClass.ChangeLongDelayTime(span));
         }
     }
 }
