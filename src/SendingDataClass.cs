@@ -271,7 +271,6 @@ namespace S61
             Macro _currentMacro;
             byte[] _buff;
             int _ID = (MainWindow.MainProfileEntity.MacroRelationByte[keymacroIndex]);
-            MacroBuffer = new byte[512];
             _currentMacro = MainTab.MacroMain.MacroNamesList.ToList().Find(var => var.MacroID == _ID);
             MacroBuffer = MacroItemToBuff(_currentMacro);
             _buff = new byte[9];
@@ -285,7 +284,6 @@ namespace S61
             MainWindow.MyHID.SendToDevice64(_buff, 2);
             Debug.WriteLine("index send:" + KeyIndex.ToString());
             Thread.Sleep(20);
-            _buff = new byte[33];
             // 16 × 32 = 512 bytes. Chunk i copies MacroBuffer[i*32 .. i*32+31] into bytes 1..32,
             // e.g. i = 3 covers 96..127. Byte 0 of each report stays zero.
             for (i = 0; i < 16; i++)
@@ -466,8 +464,8 @@ namespace S61
                         break;
                     case 10:
                         KeyValue = 0xff;
-                        int x = Convert.ToInt32(layer.PointX);
-                        int y = Convert.ToInt32(layer.PointY);
+                        int x = layer.PointX;
+                        int y = layer.PointY;
                         if (!(_Delay > 254))
                         {
                             KeyType = (Byte)layer.Delay / 2;
@@ -523,7 +521,6 @@ namespace S61
         {
             byte[] _mytime = new byte[4];
             _mytime[0] = 0;
-            int _lognfag = 0;
             if (_spantime > 254)
             {
                 _mytime[1] = 0x01;

@@ -93,7 +93,7 @@ namespace S61.CmdTab
             {
                 // Tag doubles as an index into the name list. Tag 5 shows
                 // FunctionNameListMouse[5].Name, and Bind(5) highlights that button.
-                ib.Text = FunctionClass.FunctionNameListMouse[(int)Convert.ToInt16(ib.Tag)].Name;
+                ib.Text = FunctionClass.FunctionNameListMouse[Convert.ToInt16(ib.Tag)].Name;
                 ib.TextFamily = new FontFamily(S61.Cmd.MyXml.DefaultFont);
                 ib.TextSize = 11;
             }

@@ -81,7 +81,7 @@ namespace S61.CmdTab
             {
                 // Tag must be a valid index into FunctionNameListMouse. Each caption also takes
                 // the configured default font at size 11.
-                ib.Text = FunctionClass.FunctionNameListMouse[(int)Convert.ToInt16(ib.Tag)].Name;
+                ib.Text = FunctionClass.FunctionNameListMouse[Convert.ToInt16(ib.Tag)].Name;
                 ib.TextFamily = new FontFamily(S61.Cmd.MyXml.DefaultFont); 
                 ib.TextSize = 11;
             }

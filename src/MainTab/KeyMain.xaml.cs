@@ -93,9 +93,7 @@ namespace S61.MainTab
             // If no key holds FunctionID 0 at all, count is 0 for every key and no dialog opens.
             if (count >= 1)
             {
-                ShowCmd cmd = new ShowCmd();
-
-                cmd = new ShowCmd(knbtn);
+                ShowCmd cmd = new ShowCmd(knbtn);
                 // The handler is attached before ShowDialog, which blocks until the dialog closes.
                 // Name updates raised by the dialog therefore reach this panel while it is open.
                 cmd.ShowFunctionEvent += new ShowCmd.ShowFunctionName(ShowKeyFunctionName);

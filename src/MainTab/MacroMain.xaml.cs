@@ -629,7 +629,7 @@ namespace S61.MainTab
                     l = new LayerItem
                     {
                         KeyValue = (byte)DownKey,
-                        Content=((Keys)DownKey).ToString(),
+                        Content=DownKey.ToString(),
                         MyContent = KeyConvertKeyStr(DownKey),
                         EventType = 2,
                         Num = (int)progressBarCount.Value+1,
@@ -650,7 +650,7 @@ namespace S61.MainTab
                      l = new LayerItem
                     {
                         KeyValue = (byte)DownKey,
-                        Content = ((Keys)DownKey).ToString(),
+                        Content = DownKey.ToString(),
                         MyContent = KeyConvertKeyStr(DownKey),
                         EventType = 2,
                         Num = (int)progressBarCount.Value+1,
@@ -681,7 +681,7 @@ namespace S61.MainTab
                     l = new LayerItem
                     {
                         KeyValue = (byte)UpKey,
-                        Content = ((Keys)UpKey).ToString(),
+                        Content = UpKey.ToString(),
                         MyContent = KeyConvertKeyStr(UpKey),
                         EventType = 3,
                         Num = (int)progressBarCount.Value+1,
@@ -698,7 +698,7 @@ namespace S61.MainTab
                     l = new LayerItem
                     {
                         KeyValue = (byte)UpKey,
-                        Content = ((Keys)UpKey).ToString(),
+                        Content = UpKey.ToString(),
                         MyContent = KeyConvertKeyStr(UpKey),
                         EventType = 3,
                         Num = (int)progressBarCount.Value+1,
@@ -1113,7 +1113,7 @@ namespace S61.MainTab
             {
                 LayerItem item = MyMacroDataList.SelectedItem as LayerItem;
                 MacroEdit ma = new MacroEdit(item);
-                ma.Owner = (MainWindow)System.Windows.Application.Current.MainWindow;
+                ma.Owner = System.Windows.Application.Current.MainWindow;
                 // On OK, the item's text is rebuilt from its new EventType. Types 2 and 3 use the
                 // key table, 4, 5, 8 and 9 use GetMouseText, and 6 and 10 show the coordinates.
                 // The macro is written to the database only if it was saved before.
@@ -1447,8 +1447,7 @@ namespace S61.MainTab
                             // receives the same item objects.
                             MyMacroDataList.ItemsSource = MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers;
                             textBoxRP.Text = SelectMacro.RepeateTime.ToString();
-                            ObservableCollection<LayerItem> MyListTemp = new ObservableCollection<LayerItem>();
-                            MyListTemp = MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers;
+                            ObservableCollection<LayerItem> MyListTemp = MacroNamesList.ToList().Find(var => var.MacroID == m.MacroID).MacroItemData.MacroLayers;
                             foreach (LayerItem l in MyListTemp)
                             {
                                 switch (l.EventType)
@@ -1551,7 +1550,7 @@ namespace S61.MainTab
                 // 5 bytes, a position (6) is 8, wheel records (8, 9) are 4, and any other byte
                 // moves on by 1. A byte that starts no record, or a button record with an unknown
                 // button, adds no step.
-                for (int i = 0; i < myMouseMacroData.Count; i = i + 0)
+                for (int i = 0; i < myMouseMacroData.Count;)
                 {
                     l = null;
                     int recordType = Convert.ToInt16(myMouseMacroData[i]);
@@ -1821,7 +1820,7 @@ namespace S61.MainTab
                 {
                     btnStop_PreviewMouseLeftButtonUp(null, null);
                     MacroNameEdit m = new MacroNameEdit(TempMacroName.MacroName, MyMacroNameList);
-                    m.Owner = (MainWindow)System.Windows.Application.Current.MainWindow;
+                    m.Owner = System.Windows.Application.Current.MainWindow;
                     if (m.ShowDialog() == true)
                     {
                         ArrayList _MacroList = new ArrayList();
@@ -2047,7 +2046,7 @@ namespace S61.MainTab
                         LayerItem temp = new LayerItem
                         {
                             KeyValue = 0x0A,
-                            Content = mpi.PointText.ToString(),
+                            Content = mpi.PointText,
                             MyContent = mpi.PointText,
                             EventType = 10,
                             Num = (int)progressBarCount.Value + 1,
@@ -2068,7 +2067,7 @@ namespace S61.MainTab
                         LayerItem temp = new LayerItem
                         {
                             KeyValue = 0x0A,
-                            Content = mpi.PointText.ToString(),
+                            Content = mpi.PointText,
                             MyContent = mpi.PointText,
                             EventType = 10,
                             Num = (int)progressBarCount.Value + 1,

@@ -65,7 +65,7 @@ namespace S61.子界面
             {
                 try
                 {
-                    if (Convert.ToInt32(txtDelay.Text) > 65535) txtDelay.Text = "65535";//Unit16.max=65535=2^16-1
+                    if (Convert.ToInt32(txtDelay.Text) > 65535) txtDelay.Text = "65535";//UInt16.MaxValue=65535=2^16-1
                 }
                 catch (OverflowException)
                 {
@@ -131,7 +131,7 @@ namespace S61.子界面
                 PointText = "坐标 , X:" + mPointX + " , Y:" + mPointY;
                 this.DialogResult = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // A value that does not parse is rejected like the cases above.
                 return;
@@ -168,7 +168,7 @@ namespace S61.子界面
                 }
                 else textBox.Text = "1";
             }
-            catch (Exception exx)
+            catch (Exception)
             {
                 // Text that does not parse, such as a lone '-' while typing, is left in the box as
                 // it is.

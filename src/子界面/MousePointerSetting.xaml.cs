@@ -82,7 +82,6 @@ namespace S61.子界面
             // 2. 设置鼠标移动速度，win32 API ：SystemParametersInfo
             int[] MouseAcc = new int[3];
 
-            int aT = 0;
             // This read comes after the checkbox was set above. Through Window_Loaded a nonzero
             // result can check the box but never uncheck it.
             // SPI_GETMOUSE fills three ints; the third is the precision flag.

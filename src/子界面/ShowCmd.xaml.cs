@@ -153,7 +153,7 @@ namespace S61.子界面
 
             // Tag holds the tab index in TabItem order. GameMacro also carries Tag 0, so it opens
             // the macro tab.
-            MyCmd.SelectedIndex = (int)Convert.ToInt16(t.Tag);
+            MyCmd.SelectedIndex = Convert.ToInt16(t.Tag);
             switch (MyCmd.SelectedIndex)
             {
                 case 0:
@@ -217,7 +217,7 @@ namespace S61.子界面
 
                         btnMacro.Bind(m.MacroID, MainWindow.MainProfileEntity.Key_List[SelectKeyindex].UsingByte[3]);
                     }
-                   catch (Exception e)
+                   catch (Exception)
                     {
                         if (MainTab.MacroMain.MacroNamesList.Count > 0)
                         {
@@ -333,7 +333,7 @@ namespace S61.子界面
                                             break;
                                     }
 
-                                    OutBuffClass.ShowMsg((string)StrMsg);
+                                    OutBuffClass.ShowMsg(StrMsg);
 
                                     // Returning skips Close, so the user can pick another option.
                                     return;
