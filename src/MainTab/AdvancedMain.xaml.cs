@@ -19,9 +19,9 @@ namespace S61.MainTab
         /// </summary>
         public DriverEntity MyDriverEntity = new DriverEntity();
 
-        public DPISetting dpiFrom;
+        public DPISetting dpiForm;
 
-        public DPISettingA dpiFromA;
+        public DPISettingA dpiFormA;
         public RPSetting rp;
 
         public AdvancedMain()
@@ -48,11 +48,11 @@ namespace S61.MainTab
                 case 1:
                     // Kept in a field, unlike most of the other dialogs, and Bind runs before the
                     // window is shown.
-                    dpiFromA = new DPISettingA();
-                    dpiFromA.Bind();
-                    dpiFromA.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
-                    dpiFromA.Owner = System.Windows.Application.Current.MainWindow;
-                    dpiFromA.ShowDialog();
+                    dpiFormA = new DPISettingA();
+                    dpiFormA.Bind();
+                    dpiFormA.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
+                    dpiFormA.Owner = System.Windows.Application.Current.MainWindow;
+                    dpiFormA.ShowDialog();
                     break;
 
                 case 2:

@@ -59,16 +59,16 @@ namespace S61.MainTab
         public string GetHelpFile(string HelpFileName)
         {
             string FileName=string.Empty;
-            string Error1 = ((MainWindow)(Application.Current.MainWindow)).Myxml.UserHelpFileFolderDir + HelpFileName;
-            string Error2 = ((MainWindow)(Application.Current.MainWindow)).Myxml.HelpFileFolderDir + HelpFileName;
+            string UserHelpFile = ((MainWindow)(Application.Current.MainWindow)).Myxml.UserHelpFileFolderDir + HelpFileName;
+            string DefaultHelpFile = ((MainWindow)(Application.Current.MainWindow)).Myxml.HelpFileFolderDir + HelpFileName;
 
-            if (File.Exists(Error1))
+            if (File.Exists(UserHelpFile))
             {
-                FileName = Error1;
+                FileName = UserHelpFile;
             }
-            else if (File.Exists(Error2))
+            else if (File.Exists(DefaultHelpFile))
             {
-                FileName = Error2;
+                FileName = DefaultHelpFile;
             }
             return FileName;
         }

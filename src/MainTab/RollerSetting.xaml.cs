@@ -47,7 +47,7 @@ namespace S61.MainTab
         /// True in line mode, where the text box takes digits; false in page mode, where all typed
         /// text is rejected.
         /// </summary>
-        private bool IsReadOnly = false;
+        private bool IsLineMode = false;
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -90,7 +90,7 @@ namespace S61.MainTab
             // The text box binding commits on lost focus, so one second after the last key the
             // tick bounces focus to push the typed number into the slider.
             timer.Interval = TimeSpan.FromMilliseconds(1000);
-            timer.Tick += new EventHandler(myEventHandler);
+            timer.Tick += new EventHandler(timer_Tick);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace S61.MainTab
             // Setting true raises Checked, which disables the slider; false raises nothing since
             // the box starts unchecked, so the next line sets the flag in both cases.
             chePage.IsChecked = ((WheelPage == 0) ? false : true);
-            IsReadOnly = (bool)chePage.IsChecked ? false : true;
+            IsLineMode = (bool)chePage.IsChecked ? false : true;
             // The slider coerces to its 1 to 100 range, so 0 shows as 1 and 150 as 100.
             slider1.Value = WheelSpeed;
         }
@@ -151,7 +151,7 @@ namespace S61.MainTab
 
         private void txtWheel_KeyUp(object sender, KeyEventArgs e)
         {
-            e.Handled = IsReadOnly;
+            e.Handled = IsLineMode;
             switch (e.Key)
             {
                 case Key.Enter:
@@ -169,7 +169,7 @@ namespace S61.MainTab
 
         private void tb_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            if (IsReadOnly)
+            if (IsLineMode)
             {
                 Regex re = new Regex("[^0-9]+");
                 e.Handled = re.IsMatch(e.Text);
@@ -180,7 +180,7 @@ namespace S61.MainTab
             }
         }
 
-        public void myEventHandler(object sender, EventArgs e)
+        public void timer_Tick(object sender, EventArgs e)
         {
             slider1.Focus();
             txtWheel.Focus();
@@ -190,13 +190,13 @@ namespace S61.MainTab
         private void chePage_Checked(object sender, RoutedEventArgs e)
         {
             slider1.IsEnabled = false;
-            IsReadOnly = false;
+            IsLineMode = false;
         }
 
         private void chePage_Unchecked(object sender, RoutedEventArgs e)
         {
             slider1.IsEnabled = true;
-            IsReadOnly = true;
+            IsLineMode = true;
         }
 
         private void btnDefault_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

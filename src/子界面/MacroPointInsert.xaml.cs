@@ -43,12 +43,10 @@ namespace S61.子界面
         public void OnKeyPress(KeyboardHookLib.HookStruct hookStruct, out bool handle, KeyboardHookLib.KeyAction MyKey)
         {
             handle = false;
-            System.Windows.Forms.Keys srcKey = (System.Windows.Forms.Keys)hookStruct.vkCode;
         }
 
         private void txtDelay_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            var textBox = sender as System.Windows.Controls.TextBox;
             // Any typed chunk containing a non-digit is rejected whole, so the delay box only
             // takes digits.
             if (e.Text.Length > 0)

@@ -112,7 +112,6 @@ namespace S61.子界面
             MouseAcc[1] = 0;
             MouseAcc[2] = Precision;
 
-            int  Result = Precision;
             FileIO.SystemParametersInfo(4, 0, MouseAcc, 0);
         }
 
@@ -121,7 +120,7 @@ namespace S61.子界面
             // Example: slider 0 applies and stores speed 1, and slider 12 gives 12.
             if (slider1.Value == 0)
             {
-                MousePoint = Convert.ToInt16(1);
+                MousePoint = 1;
             }
             else
             {

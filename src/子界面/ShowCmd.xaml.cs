@@ -19,7 +19,7 @@ namespace S61.子界面
         /// it is true, and a tab click or binding a key resets it to false.
         /// </summary>
         public static bool IsSelectFunction=false;
-        public delegate void CloseFromEvent();
+        public delegate void CloseFormEvent();
         public int SelectKeyindex = 0;
         public int SelectKeyMacroindex = 0;
         public int KeyIndex = 0;
@@ -31,16 +31,16 @@ namespace S61.子界面
         public static int FunctionID;
         private ShowFunctionName showFunctionHandlers;
         public KeyCommon.CommonType SelectCommType;
-        CloseFromEvent closeFromHandlers;
+        CloseFormEvent closeFormHandlers;
          public event ShowFunctionName ShowFunctionEvent
         {
             add { showFunctionHandlers += value; }
             remove { showFunctionHandlers -= value; }
         }
-         public event CloseFromEvent CloseFrom_Event
+         public event CloseFormEvent CloseForm_Event
          {
-             add { closeFromHandlers += value; }
-             remove { closeFromHandlers -= value; }
+             add { closeFormHandlers += value; }
+             remove { closeFormHandlers -= value; }
          }
         public  ShowCmd()
         {
@@ -54,7 +54,7 @@ namespace S61.子界面
             // SelectKeyMacroindex - 1 into MacroRelationByte.
             SelectKeyindex = Selectkey.KeyboardIndex;
             SelectKeyMacroindex = Selectkey.MacroIndex;
-            CloseFrom_Event += new CloseFromEvent(ExitshowCmdFrom);
+            CloseForm_Event += new CloseFormEvent(ExitShowCmdForm);
         }
         public ShowCmd(KeyNumBtn Selectkey)
         {
@@ -63,7 +63,7 @@ namespace S61.子界面
             // KeyID is one-based. For example, KeyID 3 gives Key_List[2] and MacroRelationByte[2].
             SelectKeyindex = Convert.ToInt32(Selectkey.KeyID) - 1;
             SelectKeyMacroindex = Convert.ToInt32(Selectkey.KeyID); ;
-            CloseFrom_Event += new CloseFromEvent(ExitshowCmdFrom);
+            CloseForm_Event += new CloseFormEvent(ExitShowCmdForm);
         }
 
         private void cmd_Loaded(object sender, RoutedEventArgs e)
@@ -107,12 +107,12 @@ namespace S61.子界面
             {
                 if (lParam.ToInt32() == 120)
                 {
-                    ExitshowCmdFrom();
+                    ExitShowCmdForm();
                 }
             }
             return IntPtr.Zero;
         }
-        public void ExitshowCmdFrom()
+        public void ExitShowCmdForm()
         {
             Close();
         }
