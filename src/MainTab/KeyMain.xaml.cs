@@ -307,15 +307,15 @@ namespace S61.MainTab
         /// <summary>
         /// 改变用户宏名。
         /// </summary>
-        /// <param name="macroNameList"></param>
-        public void ChangeUsingMacroName(ArrayList macroNameList, string MacroName)
+        /// <param name="keyIndexList"></param>
+        public void ChangeUsingMacroName(ArrayList keyIndexList, string MacroName)
         {
-            for (int i = 0; i < macroNameList.Count; i++)
+            for (int i = 0; i < keyIndexList.Count; i++)
             {
                 // Entries are zero-based key indexes, 0 for btnLeft up to 8 for btnDPISwitch.
                 // Convert.ToInt32 throws on a non-numeric entry, and indexes outside 0 to 8 are
                 // skipped.
-                int keyindex = Convert.ToInt32(macroNameList[i]);
+                int keyindex = Convert.ToInt32(keyIndexList[i]);
                 switch (keyindex)
                 {
                     case (0):
@@ -366,19 +366,19 @@ namespace S61.MainTab
         /// <summary>
         /// 删除宏后，软件鼠标区发送默认功能值
         /// </summary>
-        /// <param name="_deleteKeyIndexList"></param>
-        public void DeleteMacroSendDefaultToMouse(ArrayList _deleteKeyIndexList)
+        /// <param name="_deleteMacroNameList"></param>
+        public void DeleteMacroSendDefaultToMouse(ArrayList _deleteMacroNameList)
         {
             // Resets matching keys to a fixed mouse function, then sends the key data to the
             // device and saves.
-            for (int i = 0; i < _deleteKeyIndexList.Count; i++)
+            for (int i = 0; i < _deleteMacroNameList.Count; i++)
             {
                 for (int j = 0; j < MainWindow.MainProfileEntity.Key_List.Count; j++)
                 {
                     // Entries are compared as strings with each key's KeyText. Every key whose
                     // text equals an entry is reset, including several keys with the same text,
                     // and keys matching nothing keep their settings.
-                    if (MainWindow.MainProfileEntity.Key_List[j].KeyText == _deleteKeyIndexList[i].ToString())
+                    if (MainWindow.MainProfileEntity.Key_List[j].KeyText == _deleteMacroNameList[i].ToString())
                     {
                         // An index outside 0 to 8 matches no case and keeps its current
                         // FunctionID, which then drives the lookups below.
